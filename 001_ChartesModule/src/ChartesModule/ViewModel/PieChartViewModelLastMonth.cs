@@ -1,0 +1,55 @@
+namespace ChartesModule.ViewModel
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Collections.ObjectModel;
+    using System.Data;
+    using System.Linq;
+    using System.Threading.Tasks;
+    using ChartesModule.Languages;
+    using ChartesModule.Model;
+    using DataCotainerModule.Logger;
+    using Microsoft.Practices.ServiceLocation;
+
+    class PieChartViewModelLastMonth : PieChartBase
+    {        
+        public PieChartViewModelLastMonth()
+        {
+             UpdateData();
+        }
+
+        private void updatePieSeries()
+        {
+            try
+            {
+                PieSeriesData = new ObservableCollection<KeyValuePair<string, int>>();
+                if (dataContainer.GlucodeDataContainer.Where(d => d.MeasurementDate > StartDateTime && d.MeasurementDate < StopDateTime).Count() == 0)
+                {
+                    PieSeriesData = null;
+                }
+                else
+                {
+                    PieSeriesData.Add(new KeyValuePair<string, int>(lang_ch.chartsBelowNorm, Convert.ToInt32(dataContainer.GlucodeDataContainer.Where(d => d.MeasurementDate > StartDateTime && d.MeasurementDate < StopDateTime && d.Value <= dataContainer.CurentPatient.GlukozaZakresDolny && d.Value > 50).Count())));
+                    PieSeriesData.Add(new KeyValuePair<string, int>(lang_ch.chartsInNorm, Convert.ToInt32(dataContainer.GlucodeDataContainer.Where(d => d.MeasurementDate > StartDateTime && d.MeasurementDate < StopDateTime && d.Value > dataContainer.CurentPatient.GlukozaZakresDolny && d.Value < dataContainer.CurentPatient.GlukozaZakresGorny && d.Value <= 850).Count())));
+                    PieSeriesData.Add(new KeyValuePair<string, int>(lang_ch.chartsAboveNorm, Convert.ToInt32(dataContainer.GlucodeDataContainer.Where(d => d.MeasurementDate > StartDateTime && d.MeasurementDate < StopDateTime && d.Value >= dataContainer.CurentPatient.GlukozaZakresGorny && d.Value <= 850).Count())));
+                    PieSeriesData.Add(new KeyValuePair<string, int>(lang_ch.chartsHipoglicemia, Convert.ToInt32(dataContainer.GlucodeDataContainer.Where(d => d.MeasurementDate > StartDateTime && d.MeasurementDate < StopDateTime && d.Value <= 50 && d.Value != 0).Count())));
+                }
+            }
+            catch (Exception ex)
+            {
+                Logger.Write(ex.Message, ex.StackTrace, ex.TargetSite.Name);
+            }
+        }
+
+        public override void UpdateData()
+        {
+            StopDateTime = dataContainer.ToDate;
+            StartDateTime = StopDateTime - new TimeSpan(30, 0, 0, 0);
+
+            Task.Factory.StartNew(() =>
+            {
+                updatePieSeries();
+            }).Wait();
+        }
+    }
+}

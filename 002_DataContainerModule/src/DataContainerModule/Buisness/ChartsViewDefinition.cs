@@ -1,0 +1,7 @@
+namespace DataCotainerModule.Buisness
+{
+    public enum ChartsViewDefinition : byte
+    {
+        LineChart, DayChart, WeekChart
+    }
+}

@@ -1,0 +1,11 @@
+namespace DataCotainerModule.Buisness
+{
+    public enum DaysIntervals
+    {
+        Night,
+        Morning,
+        Afternoon,
+        Evening,
+
+    }
+}

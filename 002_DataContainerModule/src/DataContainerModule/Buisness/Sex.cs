@@ -1,0 +1,7 @@
+namespace DataCotainerModule.Buisness
+{
+    public enum Sex
+    {
+        Male, Female
+    }
+}

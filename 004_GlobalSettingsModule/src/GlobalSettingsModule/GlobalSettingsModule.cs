@@ -1,0 +1,32 @@
+using System;
+using Microsoft.Practices.Unity;
+using Microsoft.Practices.Prism.Regions;
+using Microsoft.Practices.Prism;
+using Microsoft.Practices.Prism.Modularity;
+using GlobalSettingsModule.View;
+
+
+
+namespace GlobalSettingsModule
+{
+    public class GlobalSettingsModule : IModule
+    {
+        
+        IRegionManager regionManager { get; set; }
+        IUnityContainer container { get; set; }
+
+        #region --Constructor--
+        public GlobalSettingsModule(IRegionManager regionManager, IUnityContainer container)
+        {
+            this.regionManager = regionManager;
+            this.container = container;
+        }
+        #endregion
+        // --Initialize()--
+
+        public void  Initialize()
+        {
+            this.container.RegisterType(typeof(Object), typeof(SettingsView), typeof(SettingsView).Name);
+        }
+    }
+}

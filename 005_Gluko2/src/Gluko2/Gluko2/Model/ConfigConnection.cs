@@ -1,0 +1,127 @@
+using System;
+using System.Xml.Linq;
+using System.Xml.XPath;
+
+namespace UpgradeModule.Models
+{
+    public class ConfigConnection : IDisposable
+    {
+        readonly string FILE_NAME = "config.conf";
+        readonly string APPLICATION_TITLE = "Application";
+        readonly string VERSION_TITLE = "Version";
+        readonly string FIRST_START = "FirstStart";
+        readonly string languageTitle = "Language";
+        readonly string languageSelectedTitle = "SelectedLanguage";
+
+        private XDocument _xmlDbFile;
+
+        private void OpenConnection()
+        {
+            _xmlDbFile = XDocument.Load(FILE_NAME);
+        }
+
+        private void CloseConnection()
+        {
+            _xmlDbFile = null;
+        }
+
+        public string GetVersion()
+        {
+            string version = null;
+            try
+            {
+                OpenConnection();
+                version = _xmlDbFile.Root.Element(APPLICATION_TITLE).Element(VERSION_TITLE).Value;
+                CloseConnection();
+            }
+            catch (Exception)
+            {
+                throw;
+            }
+
+            return version;
+        }
+
+        public bool SetVersion(string version)
+        {
+            OpenConnection();
+            bool isComplate = false;
+            _xmlDbFile.Root.Element(APPLICATION_TITLE).Element(VERSION_TITLE).Value = version;
+            try
+            {
+                _xmlDbFile.Save(FILE_NAME);
+                isComplate = true;
+            }
+            catch (Exception)
+            {
+                throw;
+            }
+            CloseConnection();
+            return isComplate;
+        }
+
+        public bool CheckFirstStartApp()
+        {
+            OpenConnection();
+            bool result = false;
+            var app = _xmlDbFile.Root.Element(APPLICATION_TITLE).Element(FIRST_START);
+            if(app.Value == "Yes")
+            {
+                result =  true;
+                app.Value = "No";
+            }
+            try
+            {
+                _xmlDbFile.Save(FILE_NAME);
+            }
+            catch(Exception)
+            {
+                throw;
+            }
+            CloseConnection();
+            return result;
+        }
+
+        public bool SetLanguage(string language)
+        {
+            OpenConnection();
+            bool result = false;
+            _xmlDbFile.Root.Element(APPLICATION_TITLE).Element(languageTitle).Element(languageSelectedTitle).Value = language;
+            try
+            {
+                _xmlDbFile.Save(FILE_NAME);
+                result = true;
+            }
+            catch(Exception)
+            {
+                throw;
+            }
+            finally
+            {
+                CloseConnection();
+            }
+            return result;
+        }
+
+        public string GetLanguage()
+        {
+            OpenConnection();
+            try
+            {
+                return _xmlDbFile.Root.Element(APPLICATION_TITLE).Element(languageTitle).Element(languageSelectedTitle).Value;
+            }
+            catch(Exception)
+            {
+                throw;
+            }
+            finally
+            {
+                CloseConnection();
+            }
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+}

@@ -1,0 +1,5 @@
+namespace ItemParient.ViewModels
+{
+    enum ContextMode { New,Edit,EditList}
+    enum SourceInduction { List,NewButton,EditButton,Summary}
+}
