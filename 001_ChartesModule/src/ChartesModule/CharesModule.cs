@@ -4,7 +4,7 @@ namespace ChartesModule
     using ChartesModule.ViewModel;
     using DataCotainerModule;
     using Microsoft.Practices.Prism.Modularity;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using ChartesModule.View;
     public class CharesModule : IModule
     {

@@ -1,7 +1,6 @@
 using System;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Prism;
 using Microsoft.Practices.Prism.Modularity;
 using GlobalSettingsModule.View;
 

@@ -1,6 +1,6 @@
 using DataCotainerModule;
 using DataCotainerModule.Buisness;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System.Collections.Generic;
 
 namespace MeasurementTables.BuisnessLogic

@@ -2,7 +2,7 @@ using System;
 using DataCotainerModule;
 using DataCotainerModule.Buisness;
 using DataCotainerModule.InfrastructureMVVM;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace ChartesModule.Model
 {

@@ -3,7 +3,7 @@ using System.Linq.Expressions;
 using DataCotainerModule;
 using Microsoft.Practices.Prism.Regions;
 using System.Windows;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace ChartesModule.Model
 {

@@ -7,8 +7,7 @@ using ChartesModule.Model;
 using DataCotainerModule;
 using DataCotainerModule.Buisness;
 using DataCotainerModule.Logger;
-using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace ChartesModule.ViewModel
 {

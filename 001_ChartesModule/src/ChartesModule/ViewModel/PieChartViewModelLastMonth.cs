@@ -9,7 +9,7 @@ namespace ChartesModule.ViewModel
     using ChartesModule.Languages;
     using ChartesModule.Model;
     using DataCotainerModule.Logger;
-    using Microsoft.Practices.ServiceLocation;
+    using CommonServiceLocator;
 
     class PieChartViewModelLastMonth : PieChartBase
     {        

@@ -249,7 +249,7 @@ namespace DbXmlAccess
             oldPatient.Element(Imie).Value = patient.Imie;
             oldPatient.Element(Nazwisko).Value = patient.Nazwisko;
             oldPatient.Element(Pesel).Value = patient.Pesel;
-            oldPatient.Element(DataUrodzenia).Value = patient.DataUrodzenia.ToString();
+            oldPatient.Element(DataUrodzenia).Value = patient.DataUrodzenia.ToStringData();
             oldPatient.Element(Plec).Value = patient.Plec.ToString();
             oldPatient.Element(Adres).Value = patient.Adres;
             oldPatient.Element(Email).Value = patient.AdresEmail;
@@ -257,7 +257,7 @@ namespace DbXmlAccess
             oldPatient.Element(TypCukrzycy).Value = patient.RodzajChoroby;
             oldPatient.Element(DolaGranica).Value = patient.GlukozaZakresDolny.ToString();
             oldPatient.Element(GornaGranica).Value = patient.GlukozaZakresGorny.ToString();
-            oldPatient.Element(DataRozpoznania).Value = patient.DatoRozpoczeciaChoroby.ToString();
+            oldPatient.Element(DataRozpoznania).Value = patient.DatoRozpoczeciaChoroby.ToStringData();
             oldPatient.Element(PrzedzialyDobowe).Value = patient.PrzedzialyDobowe;
 
             try
@@ -297,7 +297,7 @@ namespace DbXmlAccess
 
             try
             {
-                element.Value = lastVisitDate.ToString();
+                element.Value = lastVisitDate.ToStringData();
                 _xmlDbFile.Save(_fileName);
             }
             catch (Exception)
@@ -757,20 +757,20 @@ namespace DbXmlAccess
         /// </param>
         private DaysIntervals PeriodConverter(string period)
         {
-            DaysIntervals retPeroiod = DaysIntervals.Day6to12;
+            DaysIntervals retPeroiod = DaysIntervals.Morning;
             switch (period)
             {
                 case "Night1824":
-                    retPeroiod = DaysIntervals.Night18to24;
+                    retPeroiod = DaysIntervals.Evening;
                     break;
                 case "Night2406":
-                    retPeroiod = DaysIntervals.Night0to6;
+                    retPeroiod = DaysIntervals.Night;
                     break;
                 case "Day0612":
-                    retPeroiod = DaysIntervals.Day6to12;
+                    retPeroiod = DaysIntervals.Morning;
                     break;
                 case "Day1218":
-                    retPeroiod = DaysIntervals.Day12to18;
+                    retPeroiod = DaysIntervals.Afternoon;
                     break;
                 default:
                     break;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DataCotainerModule.Buisness;
 using DbXmlAccess;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System.Windows.Controls;
 
 namespace GlobalSettingsModule.Model

@@ -204,28 +204,28 @@ namespace GlucometrConnection.Business
                 {
                     if (result.MeasurementDate.Hour < 12)
                     {
-                        result.MeasurementPeriod = DaysIntervals.Rano;
+                        result.MeasurementPeriod = DaysIntervals.Morning;
                     }
                 }
                 if (result.MeasurementDate.Hour >= 12)
                 {
                     if (result.MeasurementDate.Hour < 18)
                     {
-                        result.MeasurementPeriod = DaysIntervals.Popołudnie;
+                        result.MeasurementPeriod = DaysIntervals.Afternoon;
                     }
                 }
                 if (result.MeasurementDate.Hour >= 18)
                 {
                     if (result.MeasurementDate.Hour < 24)
                     {
-                        result.MeasurementPeriod = DaysIntervals.Wieczór;
+                        result.MeasurementPeriod = DaysIntervals.Evening;
                     }
                 }
                 if (result.MeasurementDate.Hour >= 00)
                 {
                     if (result.MeasurementDate.Hour < 06)
                     {
-                        result.MeasurementPeriod = DaysIntervals.Noc;
+                        result.MeasurementPeriod = DaysIntervals.Night;
                     }
                 }
             }

@@ -60,7 +60,7 @@ namespace ItemParient.ViewModels
         {
             this.correctColor = "#c6a406";
             this.incorrectColor = "#840000";
-            this.regionManager = (IRegionManager)Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance(typeof(IRegionManager));
+            this.regionManager = (IRegionManager)CommonServiceLocator.ServiceLocator.Current.GetInstance(typeof(IRegionManager));
             this.model = new ItemParient.BuisnessModel.ItemPatientModel();
             this.diebetesListUpdate();
         }

@@ -3,7 +3,7 @@ using DataCotainerModule;
 using DataCotainerModule.Buisness;
 using ConfigXmlAccess;
 using DbXmlAccess;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace ItemParient.BuisnessModel
 {

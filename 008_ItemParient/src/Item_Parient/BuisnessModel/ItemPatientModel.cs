@@ -5,7 +5,7 @@ using ItemParient.Languages;
 using DbXmlAccess;
 using ConfigXmlAccess;
 using DataCotainerModule;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace ItemParient.BuisnessModel
 {

@@ -1,5 +1,5 @@
 using DbXmlAccess;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using DataCotainerModule;
 
 namespace ItemParient.BuisnessModel

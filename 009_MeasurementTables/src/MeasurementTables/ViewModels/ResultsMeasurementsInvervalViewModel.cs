@@ -3,7 +3,7 @@ namespace MeasurementTables.ViewModels
     using DataCotainerModule;
     using DataCotainerModule.InfrastructureMVVM;
     using System;
-    using Microsoft.Practices.ServiceLocation;
+    using CommonServiceLocator;
     using System.Collections.Generic;
 
 	/// <summary>

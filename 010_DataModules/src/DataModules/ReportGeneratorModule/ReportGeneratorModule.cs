@@ -8,7 +8,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using ReportGenerator.Languages;
 using ReportGenerator.Views;
 using System.Windows.Documents;

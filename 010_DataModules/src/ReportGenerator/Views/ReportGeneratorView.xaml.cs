@@ -10,7 +10,7 @@ using System.Windows.Media.Imaging;
 using System.Windows.Shapes;
 using System.Windows.Xps;
 using DataCotainerModule;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using DataCotainerModule.Buisness;
 using System.Windows.Xps.Serialization;
 using ChartesModule.View;

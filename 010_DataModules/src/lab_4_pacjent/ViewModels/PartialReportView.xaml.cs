@@ -8,7 +8,7 @@ using System.Windows.Documents;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Windows.Annotations.Storage;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using DataCotainerModule;
 using DataCotainerModule.Buisness;
 using System.IO.Packaging;

@@ -4,10 +4,10 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using DataCotainerModule;
 
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Prism.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
 using StatisticModule.Views;
 
 namespace StatisticModule

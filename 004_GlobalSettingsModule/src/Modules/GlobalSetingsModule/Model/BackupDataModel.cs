@@ -1,7 +1,7 @@
 using ConfigXmlAccess;
 using DataCotainerModule.Buisness;
 using DbXmlAccess;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System;
 using System.Collections.Generic;
 

@@ -1,6 +1,6 @@
 using DataCotainerModule.Buisness;
 using DbXmlAccess;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System;
 using System.Collections.Generic;
 using System.Linq;

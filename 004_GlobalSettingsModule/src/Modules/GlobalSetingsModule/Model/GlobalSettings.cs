@@ -1,5 +1,5 @@
 using ConfigXmlAccess;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -4,7 +4,7 @@ using DataCotainerModule.InfrastructureMVVM;
 using Glukometr.View;
 using GlucometrConnection.Business;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System;
 
 namespace Glukometr.ViewModel

@@ -2,7 +2,7 @@ namespace MeasurementTables
 {
 	using Microsoft.Practices.Prism.Modularity;
 	using Microsoft.Practices.Prism.Regions;
-	using Microsoft.Practices.Unity;
+	using Unity;
 
 	/// <summary>
 	/// Modul do definiowania elementów widoku wyników podpiętych pod kontroler modułu <see cref="ModulTestTechniczny.MeasurementsResults"/>

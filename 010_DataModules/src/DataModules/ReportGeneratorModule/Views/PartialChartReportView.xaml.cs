@@ -13,7 +13,7 @@ using System.Windows.Xps.Packaging;
 using ChartesModule.View;
 using DataCotainerModule;
 using DataCotainerModule.Buisness;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System.Windows.Forms;
 using DataCotainerModule.Logger;
 using ReportGenerator.Languages;

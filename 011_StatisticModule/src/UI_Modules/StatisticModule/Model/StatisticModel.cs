@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using DataCotainerModule;
 using DataCotainerModule.Buisness;
 namespace StatisticModule.Model

@@ -8,7 +8,7 @@ using DataCotainerModule.Logger;
 using ItemParient.BuisnessModel;
 using ItemParient.Languages;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System.Security.Authentication;
 using System.IO;
 

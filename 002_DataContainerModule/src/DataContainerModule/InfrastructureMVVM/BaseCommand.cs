@@ -1,9 +1,9 @@
 using System;
 using System.Windows.Input;
 
-namespace UpgradeModule.BasesViewModels
+namespace DataCotainerModule.InfrastructureMVVM
 {
-    class BaseCommand : ICommand
+    public class BaseCommand : ICommand
     {
         private readonly Action _command;
         private readonly Func<bool> _canExecute;
