@@ -2,12 +2,12 @@ namespace DataCotainerModule.Buisness
 {
     public enum ViewsDefinition : byte
     {
-        PatientsList,
-        NewPatient,
-        Konfiuration,
-        EditPatient,
-        GetData,
-        Results,
-        Reports
+        PatientListView,
+        NewPatientView,
+        SettingsView,
+        EditPatientView,
+        DownloadDataView,
+        ChartsView,
+        ReportsView
     }
 }

@@ -61,7 +61,7 @@ namespace GlobalSettingsModule.ModelView
             {
                 _backupDaysListSelected = value;
                 updateBackupPeriodDay();
-                OnPropertyChanged(() => _backupDaysListSelected);
+                OnPropertyChanged(() => BackupDaysListSelected);
             }
         }
 
