@@ -14,7 +14,7 @@ namespace UpgradeModule.Models
         public string errorInfo { get; set; }
         private readonly string LOGIN = "<ftp-user>";
         private readonly string PASSWORD = "<ftp-password>";
-        private readonly string FTP_SERVET = "ftp://updates.example";
+        private string FTP_SERVET { get { return new ConfigConnection().GetUpdateServer(); } }
         private readonly string CATALOG = "/public_html/gluko";
         private readonly string VERSION_FILE = "/version.txt";
         public readonly string NEW_VERSION_FILE = "/GlukoChek.zip";
@@ -77,6 +77,7 @@ namespace UpgradeModule.Models
                 {
 
                     client.Credentials = new NetworkCredential(LOGIN, PASSWORD);
+                    System.IO.Directory.CreateDirectory(TEMP_DIRECTORY);
                     client.DownloadFile(request, TEMP_DIRECTORY + FILE_NAME);
                 }
             }

@@ -236,13 +236,13 @@ namespace ItemParient.ViewModels
         {
             get
             {
-                return ((IEnumerable<string>)((IEnumerable<KeyValuePair<DiabetesType, string>>)(from k in (IEnumerable<KeyValuePair<DiabetesType, string>>)this.model.DiebeseTypeDictionary
+                return ((IEnumerable<string>)((from k in (IEnumerable<KeyValuePair<DiabetesType, string>>)this.model.DiebeseTypeDictionary
                                                                                                  where k.Key == this._typCukrzycy
                                                                                                  select k).Select<KeyValuePair<DiabetesType, string>, string>((v => v.Value)))).SingleOrDefault<string>();
             }
             set
             {
-                this._typCukrzycy = ((IEnumerable<DiabetesType>)((IEnumerable<KeyValuePair<DiabetesType, string>>)(from v in (IEnumerable<KeyValuePair<DiabetesType, string>>)this.model.DiebeseTypeDictionary
+                this._typCukrzycy = ((IEnumerable<DiabetesType>)((from v in (IEnumerable<KeyValuePair<DiabetesType, string>>)this.model.DiebeseTypeDictionary
                                                                                                                    where v.Value == value
                                                                                                                    select v).Select<KeyValuePair<DiabetesType, string>, DiabetesType>((k => k.Key)))).SingleOrDefault<DiabetesType>();
                 OnPropertyChanged<string>((Expression<Func<string>>)(() => this.TypCukrzycy));
@@ -513,7 +513,6 @@ namespace ItemParient.ViewModels
         private void configurateTemplate()
         {
             this.PeselValidation = true;
-            this.Kobieta = true;
             this.ImieValidation = true;
             this.NazwiskoValidation = true;
             this.DataUrodzeniaValidation = true;
@@ -526,6 +525,7 @@ namespace ItemParient.ViewModels
                     break;
                 case SourceInduction.NewButton:
                     this.Title = LangIP.newPatient;
+                    this.Kobieta = true;
                     try
                     {
                         this.GlukozaDolny = this.model.GetLowInterval();

@@ -57,14 +57,14 @@ namespace ItemParient.BuisnessModel
            int iendMorning = int.Parse(daysIntervals.Substring(2, 2));
            int iendAftrn = int.Parse(daysIntervals.Substring(4, 2));
            int iendEvng = int.Parse(daysIntervals.Substring(6, 2));
-           diccPeriodHours.Add(DaysIntervals.NoonIntervals, ConvertIntervalsHoursToLenghtHours(iendEvng,iendNight));
-           diccPeriodHours.Add(DaysIntervals.MorningIntervals, ConvertIntervalsHoursToLenghtHours(iendNight,iendMorning));
-           diccPeriodHours.Add(DaysIntervals.AfternoonIntervals, ConvertIntervalsHoursToLenghtHours(iendMorning,iendAftrn));
-           diccPeriodHours.Add(DaysIntervals.EveningIntervals, ConvertIntervalsHoursToLenghtHours(iendAftrn,iendEvng));
-           PeriodsHour.Add(DaysIntervals.NoonIntervals, iendNight);
-           PeriodsHour.Add(DaysIntervals.MorningIntervals, iendMorning);
-           PeriodsHour.Add(DaysIntervals.AfternoonIntervals, iendAftrn);
-           PeriodsHour.Add(DaysIntervals.EveningIntervals, iendEvng);
+           diccPeriodHours.Add(DaysIntervals.Night, ConvertIntervalsHoursToLenghtHours(iendEvng,iendNight));
+           diccPeriodHours.Add(DaysIntervals.Morning, ConvertIntervalsHoursToLenghtHours(iendNight,iendMorning));
+           diccPeriodHours.Add(DaysIntervals.Afternoon, ConvertIntervalsHoursToLenghtHours(iendMorning,iendAftrn));
+           diccPeriodHours.Add(DaysIntervals.Evening, ConvertIntervalsHoursToLenghtHours(iendAftrn,iendEvng));
+           PeriodsHour.Add(DaysIntervals.Night, iendNight);
+           PeriodsHour.Add(DaysIntervals.Morning, iendMorning);
+           PeriodsHour.Add(DaysIntervals.Afternoon, iendAftrn);
+           PeriodsHour.Add(DaysIntervals.Evening, iendEvng);
             return diccPeriodHours;
         }
 

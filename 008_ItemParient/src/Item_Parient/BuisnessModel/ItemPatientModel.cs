@@ -38,7 +38,7 @@ namespace ItemParient.BuisnessModel
                 Imie = imie,
                 Nazwisko = nazwisko, 
                 DataUrodzenia = dataUrodzenia,
-                Plec = kobieta? Sex.FEMALE:Sex.MALE, 
+                Plec = kobieta? Sex.Female:Sex.Male, 
                 Pesel = pesel, 
                 Adres = adres, 
                 NrTelefonu = telefon, 
@@ -90,7 +90,7 @@ namespace ItemParient.BuisnessModel
                 Nazwisko = nazwisko,
                 Pesel = pesel,
                 DataUrodzenia = dataUrodzenia,
-                Plec = kobieta? Sex.FEMALE : Sex.MALE,
+                Plec = kobieta? Sex.Female : Sex.Male,
                 Adres = adres,
                 NrTelefonu = telefon,
                 AdresEmail = email,
@@ -109,10 +109,10 @@ namespace ItemParient.BuisnessModel
         private void createDiebeseDictionary()
         {
             DiebeseTypeDictionary = new Dictionary<DiabetesType,string>();
-            DiebeseTypeDictionary.Add(DiabetesType.TYPE1, LangIP.diabetesType1);
-            DiebeseTypeDictionary.Add(DiabetesType.TYPE2,LangIP.diabetesType2);
-            DiebeseTypeDictionary.Add(DiabetesType.PREGNANCY,LangIP.diabetesTypePregnancy);
-            DiebeseTypeDictionary.Add(DiabetesType.CAUSED,LangIP.diabetesTypeToSteroid);
+            DiebeseTypeDictionary.Add(DiabetesType.Typ1, LangIP.diabetesType1);
+            DiebeseTypeDictionary.Add(DiabetesType.Typ2,LangIP.diabetesType2);
+            DiebeseTypeDictionary.Add(DiabetesType.Ciazawa,LangIP.diabetesTypePregnancy);
+            DiebeseTypeDictionary.Add(DiabetesType.Posterydowa,LangIP.diabetesTypeToSteroid);
         }
         #endregion
     }

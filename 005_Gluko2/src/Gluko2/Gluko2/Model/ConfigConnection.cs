@@ -12,6 +12,7 @@ namespace UpgradeModule.Models
         readonly string FIRST_START = "FirstStart";
         readonly string languageTitle = "Language";
         readonly string languageSelectedTitle = "SelectedLanguage";
+        readonly string UPDATE_SERVER = "UpdateServer";
 
         private XDocument _xmlDbFile;
 
@@ -40,6 +41,19 @@ namespace UpgradeModule.Models
             }
 
             return version;
+        }
+
+        public string GetUpdateServer()
+        {
+            OpenConnection();
+            try
+            {
+                return _xmlDbFile.Root.Element(APPLICATION_TITLE).Element(UPDATE_SERVER).Value;
+            }
+            finally
+            {
+                CloseConnection();
+            }
         }
 
         public bool SetVersion(string version)

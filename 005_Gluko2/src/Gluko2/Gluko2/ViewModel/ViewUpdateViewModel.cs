@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using GlukoCheck.Languages;
 using GlukoCheck.ViewModels;
-using UpgradeModule.BasesViewModels;
+using DataCotainerModule.InfrastructureMVVM;
 using UpgradeModule.Models;
 
 

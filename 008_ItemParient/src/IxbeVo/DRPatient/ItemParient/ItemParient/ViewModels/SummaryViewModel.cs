@@ -156,7 +156,7 @@ namespace ItemParient.ViewModels
             Nazwisko = ItemPatientModel.TempPatient.Nazwisko;
             Pesel = ItemPatientModel.TempPatient.Pesel;
             DataUrodzenia = string.Format("{0:dd.MM.yyyy}", ItemPatientModel.TempPatient.DataUrodzenia);
-            Plec = (ItemPatientModel.TempPatient.Plec == Sex.Kobieta) ? LangIP.female : LangIP.male;
+            Plec = (ItemPatientModel.TempPatient.Plec == Sex.Female) ? LangIP.female : LangIP.male;
             Adres = ItemPatientModel.TempPatient.Adres;
             Telefon = ItemPatientModel.TempPatient.NrTelefonu;
             Email = ItemPatientModel.TempPatient.AdresEmail;
@@ -175,11 +175,11 @@ namespace ItemParient.ViewModels
                 model.SavePatient();
                 if (mode == ContextMode.New)
                 {
-                    this.viewObservable.SelectedView = SelectedView.ListPatients;
+                    this.viewObservable.SelectedView = (byte)ViewsDefinition.PatientListView;
                 }
                 if (mode == ContextMode.Edit)
                 {
-                    this.viewObservable.SelectedView = SelectedView.DetailsPatients;
+                    this.viewObservable.SelectedView = (byte)ViewsDefinition.EditPatientView;
                     MessageBox.Show(LangIP.saveChangedMessage, LangIP.saveChangedTitle, MessageBoxButton.OK, MessageBoxImage.Asterisk);
                 }
             }

@@ -1,0 +1,128 @@
+using System;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Xml.Linq;
+using GlukoCheck.Languages;
+using Ionic.Zip;
+using UpgradeModule;
+using UpgradeModule.Models;
+using UpgradeModule.ViewModels;
+using Xunit;
+
+namespace GlukoChek.Tests
+{
+    /// <summary>The updater against stubs/ftp (the stand-in update server) started on a free port here.</summary>
+    public class UpdaterTests : TestBase
+    {
+        private readonly Process server;
+        private readonly string serverRoot;
+        private readonly string served;
+
+        public UpdaterTests()
+        {
+            serverRoot = Folder + "-ftp";
+            served = Path.Combine(serverRoot, "public_html", "gluko");
+            Directory.CreateDirectory(served);
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+
+            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (!File.Exists(Path.Combine(dir.FullName, "stubs", "ftp", "update_server.py")))
+                dir = dir.Parent;
+            var script = Path.Combine(dir.FullName, "stubs", "ftp", "update_server.py");
+            server = Process.Start(new ProcessStartInfo("/usr/bin/python3", $"\"{script}\" \"{serverRoot}\" {port}")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            });
+            Assert.Equal("ready", server.StandardOutput.ReadLine());
+
+            var config = XDocument.Load("config.conf");
+            config.Root.Element("Application").Element("UpdateServer").Value = "ftp://127.0.0.1:" + port;
+            config.Save("config.conf");
+        }
+
+        private void Serve(string version)
+        {
+            File.WriteAllText(Path.Combine(served, "version.txt"), version);
+        }
+
+        [Fact]
+        public void OnlyANewerServerVersionIsAnUpdate()
+        {
+            Assert.Throws<WebException>(() => new FtpConnection().ChangeUpdated());
+            Serve("1,1");
+            Assert.True(new FtpConnection().ChangeUpdated());
+            Serve("1.0");
+            Assert.False(new FtpConnection().ChangeUpdated());
+            Serve("0.9");
+            Assert.False(new FtpConnection().ChangeUpdated());
+        }
+
+        [Fact]
+        public void DownloadedZipIsUnpackedIntoTheWorkingFolderAndTheServerVersionStored()
+        {
+            Serve("1.1");
+            using (var zip = new ZipFile())
+            {
+                zip.AddEntry("Gluko.exe", "new program");
+                zip.AddEntry("pl/Gluko.resources.dll", "new resources");
+                zip.Save(Path.Combine(served, "GlukoChek.zip"));
+            }
+            File.WriteAllText("Gluko.exe", "old program");
+
+            // the steps of ViewUpdate.DoWork (which ends by starting Gluko.exe and leaving)
+            var vm = new UpgradeWindowViewModel();
+            var ftp = new FtpConnection();
+            ftp.DownloadFile(vm);
+            Assert.True(vm.model.UnZipingFile(ftp.TEMP_DIRECTORY + ftp.NEW_VERSION_FILE));
+            ftp.CheckNumberUpdatingVersion();
+            new ConfigConnection().SetVersion(ftp.checkedVersion);
+
+            Assert.Equal("new program", File.ReadAllText("Gluko.exe"));
+            Assert.Equal("new resources", File.ReadAllText(Path.Combine("pl", "Gluko.resources.dll")));
+            Assert.Equal("1.1", new ConfigConnection().GetVersion());
+            Assert.False(new FtpConnection().ChangeUpdated());
+        }
+
+        [Fact]
+        public void FirstStartStoresTheSystemLanguageOnce()
+        {
+            var culture = Thread.CurrentThread.CurrentUICulture;
+            try
+            {
+                var conf = new ConfigConnection();
+                conf.SetLanguage("English");
+                Thread.CurrentThread.CurrentUICulture = new CultureInfo("pl-PL");
+                new LanguageHelper().SetupLanguages();
+                Assert.Equal("Polski", conf.GetLanguage());
+                Assert.Equal("Nowa aktualizacja", LangUd.Title);
+                Assert.False(conf.CheckFirstStartApp());
+
+                conf.SetLanguage("English");
+                new LanguageHelper().SetupLanguages();
+                Assert.Equal("English", conf.GetLanguage());
+                Assert.Equal("New update", LangUd.Title);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentUICulture = culture;
+            }
+        }
+
+        public override void Dispose()
+        {
+            if (!server.HasExited)
+                server.Kill();
+            server.WaitForExit();
+            base.Dispose();
+            try { Directory.Delete(serverRoot, true); } catch (IOException) { }
+        }
+    }
+}
