@@ -18,6 +18,7 @@ namespace ChartesModule
            container.RegisterType<object, LineChartView>(typeof(LineChartView).Name);
            container.RegisterType<object, DayChartView>(typeof(DayChartView).Name);
            container.RegisterType<object, WeekChartView>(typeof(WeekChartView).Name);
+           container.RegisterType<object, PieChartView>(typeof(PieChartView).Name);
         }
     }
 }

@@ -39,8 +39,8 @@ namespace MeasurementTables.BuisnessLogic
             MeasurementPeriods = new Dictionary<DaysIntervals, string>();
             
             MeasurementPeriods.Add(DaysIntervals.Morning, "Rano");
-            MeasurementPeriods.Add(DaysIntervals.Noon, "Południe");
-            MeasurementPeriods.Add(DaysIntervals.Afternoon, "Wieczór");
+            MeasurementPeriods.Add(DaysIntervals.Afternoon, "Południe");
+            MeasurementPeriods.Add(DaysIntervals.Evening, "Wieczór");
             MeasurementPeriods.Add(DaysIntervals.Night, "Noc");
         }
 

@@ -19,6 +19,7 @@ namespace ChartesModule.Model
             timeIntervalObservable.AddObservable(this);
 
             chartsUpdateObservable = ServiceLocator.Current.GetInstance<IChartsViewsObservable>();
+            chartsUpdateObservable.AddObservableChartsViewsControl(this);
         }
 
         ~LinearChartsObservaberBase()

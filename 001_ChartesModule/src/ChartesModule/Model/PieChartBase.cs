@@ -29,6 +29,7 @@ namespace ChartesModule.Model
             : base()
         {
             PieSeriesData = new ObservableCollection<KeyValuePair<string, int>>();
+            ((ITimeIntervalObservable)dataContainer).AddObservable(this);
         }
 
         public virtual void UpdateData()

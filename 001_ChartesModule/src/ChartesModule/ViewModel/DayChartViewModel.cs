@@ -135,7 +135,7 @@ namespace ChartesModule.ViewModel
                     int hour = getHour(_morning, _afternoon, _afternoonIntervalHour, dateMeasuement.Hour);
                     result = new DateTime(2001, 1, 3, hour, dateMeasuement.Minute, 0);
                 }
-                if (period == DaysIntervals.evening)
+                if (period == DaysIntervals.Evening)
                 {
                     int hour = getHour(_afternoon, _evening, _eveningIntervalHour, dateMeasuement.Hour);
                     result = new DateTime(2001, 1, 4, hour, dateMeasuement.Minute, 0);

@@ -20,7 +20,6 @@ using PdfSharp.Xps.XpsModel;
 using PdfSharp.Xps;
 using System.Reflection;
 using System.IO;
-using ChartesModule.Buisness;
 using System.Windows.Media.Imaging;
 using System.Printing;
 
@@ -121,7 +120,7 @@ namespace ReportGenerator.Views
                 logoGrid.Children.Add(intervalTextBlock);
                 logoGrid.Children.Add(patientTextBlock);
 
-                var statistic = new BuisnessLogic.StatisticData();
+                var statistic = new StatisticModule.Model.StatisticModel();
 
                 Grid statisitcGrid = new Grid();
                 statisitcGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;

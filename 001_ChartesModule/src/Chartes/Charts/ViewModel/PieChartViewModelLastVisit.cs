@@ -29,11 +29,11 @@ namespace ChartesModule.ViewModel
                 }
                 else
                 {
-                    PieSeriesData.Add(new KeyValuePair<string, int>(lang_ch.chartsBelowNorm, Convert.ToInt32(dataContainer.GlucodeDataContainer.Where(d => d.MeasurementDate > StartDateTime && d.MeasurementDate < StopDateTime && d.Value < dataContainer.CurentPatient.GlukozaZakresDolny && d.Value <= 850).Count())));
+                    PieSeriesData.Add(new KeyValuePair<string, int>(lang_ch.chartsBelowNorm, Convert.ToInt32(dataContainer.GlucodeDataContainer.Where(d => d.MeasurementDate > StartDateTime && d.MeasurementDate < StopDateTime && d.Value <= dataContainer.CurentPatient.GlukozaZakresDolny && d.Value > 50).Count())));
                     PieSeriesData.Add(new KeyValuePair<string, int>(lang_ch.chartsInNorm, Convert.ToInt32(dataContainer.GlucodeDataContainer.Where(d => d.MeasurementDate > StartDateTime && d.MeasurementDate < StopDateTime && d.Value > dataContainer.CurentPatient.GlukozaZakresDolny && d.Value < dataContainer.CurentPatient.GlukozaZakresGorny && d.Value <= 850).Count())));
-                    PieSeriesData.Add(new KeyValuePair<string, int>(lang_ch.chartsAboveNorm, Convert.ToInt32(dataContainer.GlucodeDataContainer.Where(d => d.MeasurementDate > StartDateTime && d.MeasurementDate < StopDateTime && d.Value > dataContainer.CurentPatient.GlukozaZakresGorny && d.Value <= 850).Count())));
+                    PieSeriesData.Add(new KeyValuePair<string, int>(lang_ch.chartsAboveNorm, Convert.ToInt32(dataContainer.GlucodeDataContainer.Where(d => d.MeasurementDate > StartDateTime && d.MeasurementDate < StopDateTime && d.Value >= dataContainer.CurentPatient.GlukozaZakresGorny && d.Value <= 850).Count())));
 
-                    PieSeriesData.Add(new KeyValuePair<string, int>(lang_ch.chartsHipoglicemia, Convert.ToInt32(dataContainer.GlucodeDataContainer.Where(d => d.MeasurementDate > StartDateTime && d.MeasurementDate < StopDateTime && d.Value <= 50).Count())));
+                    PieSeriesData.Add(new KeyValuePair<string, int>(lang_ch.chartsHipoglicemia, Convert.ToInt32(dataContainer.GlucodeDataContainer.Where(d => d.MeasurementDate > StartDateTime && d.MeasurementDate < StopDateTime && d.Value <= 50 && d.Value != 0).Count())));
                 }
             }
             catch (Exception ex)

@@ -1,5 +1,7 @@
-namespace MeasurementTables
+namespace ResultsRegion
 {
+	using System;
+	using MeasurementTables.Views;
 	using Microsoft.Practices.Prism.Modularity;
 	using Microsoft.Practices.Prism.Regions;
 	using Unity;
@@ -7,12 +9,12 @@ namespace MeasurementTables
 	/// <summary>
 	/// Modul do definiowania elementów widoku wyników podpiętych pod kontroler modułu <see cref="ModulTestTechniczny.MeasurementsResults"/>
 	/// </summary>
-	public class MeasurementTables : IModule
+	public class ResultRegion : IModule
 	{
 		protected IRegionManager RegionManager { get; private set; }
 		protected IUnityContainer Container { get; private set; }
 
-		public MeasurementTables(IRegionManager regionManager, IUnityContainer container)
+		public ResultRegion(IRegionManager regionManager, IUnityContainer container)
 		{
 			this.RegionManager = regionManager;
 			this.Container = container;
@@ -22,6 +24,8 @@ namespace MeasurementTables
 		/// </summary>
 		public void Initialize()
 		{
+			Container.RegisterType<object, ResultsView>(typeof(ResultsView).Name);
+			RegionManager.RequestNavigate("ResultsRegion", new Uri(typeof(ResultsView).Name, UriKind.Relative));
 		}
 	}
 }

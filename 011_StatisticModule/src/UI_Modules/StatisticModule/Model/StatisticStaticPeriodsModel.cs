@@ -18,7 +18,7 @@ namespace StatisticModule.Model
         public override int GetAboveTheRangeCount()
         {
             return Convert.ToInt32(DataContainer.GlucodeDataContainer.Where(
-                d => d.Value >= DataContainer.CurentPatient.GlukozaZakresGorny && d.MeasurementDate > StartIntervalDate && d.MeasurementDate < StopIntervalDate && d.Value != 0 && d.Value < 850).Count());
+                d => d.Value >= DataContainer.CurentPatient.GlukozaZakresGorny && d.MeasurementDate > StartIntervalDate && d.MeasurementDate < StopIntervalDate && d.Value != 0 && d.Value <= 850).Count());
 
 
         }

@@ -6,7 +6,6 @@ using System.Windows;
 using System.Threading.Tasks;
 using System.Windows.Media.Animation;
 using CommonServiceLocator;
-using DataCotainerModule.Events;
 using DataCotainerModule.Buisness;
 using StatisticModule.Model;
 
@@ -361,6 +360,7 @@ namespace StatisticModule.ViewModels
         public StatisticViewModel()
         {
             model=new StatisticModel();
+            ((ITimeIntervalObservable)model.DataContainer).AddObservable(this);
             UpdateData();
         }
         /// <summary>

@@ -1,0 +1,17 @@
+using System.Windows.Controls;
+using ChartesModule.ViewModel;
+
+namespace ChartesModule.View
+{
+    /// <summary>
+    /// The report's pie: drawn as a pie of PieChartView, over ReportPieChartViewModel (the report's interval).
+    /// </summary>
+    public partial class ReportPieChartView : UserControl
+    {
+        public ReportPieChartView()
+        {
+            InitializeComponent();
+            DataContext = new ReportPieChartViewModel();
+        }
+    }
+}
