@@ -123,5 +123,14 @@ namespace GlucometrConnection.Languages {
                 return ResourceManager.GetString("gcMeasuremetError", resourceCulture);
             }
         }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Download measurements.
+        /// </summary>
+        public static string gcDownload {
+            get {
+                return ResourceManager.GetString("gcDownload", resourceCulture);
+            }
+        }
     }
 }
