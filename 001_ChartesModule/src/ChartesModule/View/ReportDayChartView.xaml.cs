@@ -4,7 +4,7 @@ using ChartesModule.ViewModel;
 namespace ChartesModule.View
 {
     /// <summary>
-    /// The report's copy of DayChartView: the same drawing over ReportDayChartViewModel.
+    /// The report's day chart: ChartTemplates' DayChartTemplate over ReportDayChartViewModel.
     /// </summary>
     public partial class ReportDayChartView : UserControl
     {

@@ -4,7 +4,7 @@ using ChartesModule.ViewModel;
 namespace ChartesModule.View
 {
     /// <summary>
-    /// The report's copy of LineChartView: the same drawing over ReportLineChartViewModel.
+    /// The report's line chart: ChartTemplates' LineChartTemplate over ReportLineChartViewModel.
     /// </summary>
     public partial class ReportLineChartView : UserControl
     {

@@ -4,7 +4,7 @@ using ChartesModule.ViewModel;
 namespace ChartesModule.View
 {
     /// <summary>
-    /// The report's pie: drawn as a pie of PieChartView, over ReportPieChartViewModel (the report's interval).
+    /// The report's pie, with ChartTemplates' pie styles, over ReportPieChartViewModel (the report's interval).
     /// </summary>
     public partial class ReportPieChartView : UserControl
     {

@@ -4,7 +4,7 @@ using ChartesModule.ViewModel;
 namespace ChartesModule.View
 {
     /// <summary>
-    /// The report's copy of WeekChartView: the same drawing over ReportWeekChartViewModel.
+    /// The report's week chart: ChartTemplates' WeekChartTemplate over ReportWeekChartViewModel.
     /// </summary>
     public partial class ReportWeekChartView : UserControl
     {
