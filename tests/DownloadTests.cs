@@ -33,16 +33,7 @@ namespace GlukoChek.Tests
 
             public G400(params string[] args)
             {
-                var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-                while (!File.Exists(Path.Combine(dir.FullName, "stubs", "g400", "g400.py")))
-                    dir = dir.Parent;
-                var script = Path.Combine(dir.FullName, "stubs", "g400", "g400.py");
-                process = Process.Start(new ProcessStartInfo("/usr/bin/python3", $"\"{script}\" " + string.Join(" ", args))
-                {
-                    UseShellExecute = false,
-                    RedirectStandardInput = true,
-                    RedirectStandardOutput = true
-                });
+                process = StartStub(Path.Combine("g400", "g400.py"), string.Join(" ", args));
                 var ready = Task.Run(() => process.StandardOutput.ReadLine());
                 Assert.True(ready.Wait(TimeSpan.FromMinutes(2)), "stubs/g400 did not start");
                 Assert.StartsWith("READY ", ready.Result ?? "stubs/g400 failed (it needs root and /dev/fuse)");

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using CommonServiceLocator;
 using ConfigXmlAccess;
@@ -71,6 +72,20 @@ namespace GlukoChek.Tests
         protected static GlucoseData Measurement(DateTime date, int value)
         {
             return new GlucoseData { MeasurementDate = date, Value = value };
+        }
+
+        /// <summary>Starts a stand-in of stubs/ (a Python 3 script) with its input and output redirected.</summary>
+        protected static Process StartStub(string script, string arguments)
+        {
+            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (!File.Exists(Path.Combine(dir.FullName, "stubs", script)))
+                dir = dir.Parent;
+            return Process.Start(new ProcessStartInfo("/usr/bin/python3", $"\"{Path.Combine(dir.FullName, "stubs", script)}\" {arguments}")
+            {
+                UseShellExecute = false,
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true
+            });
         }
 
         public virtual void Dispose()

@@ -32,15 +32,7 @@ namespace GlukoChek.Tests
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
 
-            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (!File.Exists(Path.Combine(dir.FullName, "stubs", "ftp", "update_server.py")))
-                dir = dir.Parent;
-            var script = Path.Combine(dir.FullName, "stubs", "ftp", "update_server.py");
-            server = Process.Start(new ProcessStartInfo("/usr/bin/python3", $"\"{script}\" \"{serverRoot}\" {port}")
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true
-            });
+            server = StartStub(Path.Combine("ftp", "update_server.py"), $"\"{serverRoot}\" {port}");
             Assert.Equal("ready", server.StandardOutput.ReadLine());
 
             var config = XDocument.Load("config.conf");

@@ -41,12 +41,20 @@ namespace ConfigXmlAccess
             _xmlDbFile = null;
         }
 
-        private string getValue(string section, string name)
+        private XElement element(params string[] path)
+        {
+            XElement result = _xmlDbFile.Root;
+            foreach (string name in path)
+                result = result.Element(name);
+            return result;
+        }
+
+        private string getValue(params string[] path)
         {
             OpenConnection();
             try
             {
-                return _xmlDbFile.Root.Element(section).Element(name).Value;
+                return element(path).Value;
             }
             finally
             {
@@ -54,12 +62,12 @@ namespace ConfigXmlAccess
             }
         }
 
-        private void setValue(string section, string name, string value)
+        private void setValue(string value, params string[] path)
         {
             OpenConnection();
             try
             {
-                _xmlDbFile.Root.Element(section).Element(name).Value = value;
+                element(path).Value = value;
                 _xmlDbFile.Save(FILE_NAME);
             }
             finally
@@ -75,30 +83,13 @@ namespace ConfigXmlAccess
 
         public string GetLanguage()
         {
-            OpenConnection();
-            try
-            {
-                return _xmlDbFile.Root.Element(APPLICATION_TITLE).Element(languageTitle).Element(languageSelectedTitle).Value;
-            }
-            finally
-            {
-                CloseConnection();
-            }
+            return getValue(APPLICATION_TITLE, languageTitle, languageSelectedTitle);
         }
 
         public bool SetLanguage(string language)
         {
-            OpenConnection();
-            try
-            {
-                _xmlDbFile.Root.Element(APPLICATION_TITLE).Element(languageTitle).Element(languageSelectedTitle).Value = language;
-                _xmlDbFile.Save(FILE_NAME);
-                return true;
-            }
-            finally
-            {
-                CloseConnection();
-            }
+            setValue(language, APPLICATION_TITLE, languageTitle, languageSelectedTitle);
+            return true;
         }
 
         public List<string> GetLanguagesList()
@@ -106,8 +97,7 @@ namespace ConfigXmlAccess
             OpenConnection();
             try
             {
-                return _xmlDbFile.Root.Element(APPLICATION_TITLE).Element(languageTitle).Element(languagesListTitle)
-                    .Elements().Select(s => s.Value).ToList();
+                return element(APPLICATION_TITLE, languageTitle, languagesListTitle).Elements().Select(s => s.Value).ToList();
             }
             finally
             {
@@ -122,7 +112,7 @@ namespace ConfigXmlAccess
 
         public void SetActualDataBaseFileName(string fileName)
         {
-            setValue(DATABASE_TITLE, ACTUAL_FILE_NAME, fileName);
+            setValue(fileName, DATABASE_TITLE, ACTUAL_FILE_NAME);
         }
 
         public string GetDefaultFileName()
@@ -142,7 +132,7 @@ namespace ConfigXmlAccess
 
         public void SetSelectedBackupPeriod(string numberOfDays)
         {
-            setValue(BACKUP_TITLE, BACKUP_SELECTED_PERIOD, numberOfDays);
+            setValue(numberOfDays, BACKUP_TITLE, BACKUP_SELECTED_PERIOD);
         }
 
         public DateTime GetDateBackup()
@@ -152,7 +142,7 @@ namespace ConfigXmlAccess
 
         public void SetDateBackup(string date)
         {
-            setValue(BACKUP_TITLE, BACKUP_DATE, date);
+            setValue(date, BACKUP_TITLE, BACKUP_DATE);
         }
 
         public string GetDayInterval()
@@ -162,7 +152,7 @@ namespace ConfigXmlAccess
 
         public void SetDayInterval(string dayInterval)
         {
-            setValue(DEFAULTS_TITLE, DAY_INTERVAL, dayInterval);
+            setValue(dayInterval, DEFAULTS_TITLE, DAY_INTERVAL);
         }
 
         public string GetLowInterval()
@@ -172,7 +162,7 @@ namespace ConfigXmlAccess
 
         public void SetLowInterval(string lowInterval)
         {
-            setValue(DEFAULTS_TITLE, LOW_INTERVAL, lowInterval);
+            setValue(lowInterval, DEFAULTS_TITLE, LOW_INTERVAL);
         }
 
         public string GetTopInterval()
@@ -182,7 +172,7 @@ namespace ConfigXmlAccess
 
         public void SetTopInterval(string topInterval)
         {
-            setValue(DEFAULTS_TITLE, TOP_INTERVAL, topInterval);
+            setValue(topInterval, DEFAULTS_TITLE, TOP_INTERVAL);
         }
 
         public void Dispose()
