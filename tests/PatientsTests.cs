@@ -44,17 +44,22 @@ namespace GlukoChek.Tests
             Assert.Equal(2010, anna.DatoRozpoczeciaChoroby.Year);
             Assert.Equal(LangIP.diabetesType2, anna.RodzajChoroby);
             Assert.Equal("05111723", anna.PrzedzialyDobowe);
+            // the form's last visit (now, with a fraction of a second) reads back as given
+            Assert.Equal(ItemPatientModel.TempPatient.OstatniaWizyta, anna.OstatniaWizyta);
         }
 
         [Fact]
-        public void EditedPatientIsUpdatedAndNoOther()
+        public void EditedPatientIsUpdatedKeepsItsIntervalsAndStaysOpen()
         {
             var db = Get<IDbXmlConnection>();
             db.AddNewPatient(NewPatient("Anna", "Nowak", "80051712345"));
-            var jan = NewPatient("Jan", "Kowalski", "75010154321");
+            var jan = NewPatient("Jan", "Kowalski", "75010154321", "05111723");
             jan.Plec = Sex.Male;
             jan.RodzajChoroby = LangIP.diabetesTypePregnancy;
             db.AddNewPatient(jan);
+            var list = new PatientsListViewModel();
+            list.SelectedPatient = list.Patients.Single(p => p.IdPatient == 2);
+            list.OpenCommand.Execute(null);
 
             var vm = Form("id=2&source=EditButton&mode=Edit");
             Assert.Equal("Kowalski", vm.Nazwisko);
@@ -73,6 +78,9 @@ namespace GlukoChek.Tests
             Assert.Equal(LangIP.diabetesTypePregnancy, jan.RodzajChoroby);
             Assert.Equal(new DateTime(2010, 1, 1), jan.DatoRozpoczeciaChoroby);
             Assert.Equal("75010154321", jan.Pesel);
+            Assert.Equal("05111723", jan.PrzedzialyDobowe);
+            var open = Get<IDataContainer>().CurentPatient;
+            Assert.Equal(new object[] { "Kowalski-Nowak", 200, "05111723" }, new object[] { open.Nazwisko, open.GlukozaZakresGorny, open.PrzedzialyDobowe });
             var anna = db.GetItemPationet(1);
             Assert.Equal("Nowak", anna.Nazwisko);
             Assert.Equal(180, anna.GlukozaZakresGorny);

@@ -19,12 +19,12 @@ namespace DataCotainerModule.Buisness
 
                 if (date.IndexOf("-") > 3 && date.Length > 19)
                 {
-                    format = "yyyy-MM-ddTHH:mm:ssK";
+                    format = "yyyy-MM-ddTHH:mm:ss.FFFFFFFK";
                 }
 
                 if (date.IndexOf("-") > 3 && date.Length > 28)
                 {
-                    format = "yyyy-MM-ddTHH:mm:ss.fffffffK";
+                    format = "yyyy-MM-ddTHH:mm:ss.FFFFFFFK";
                 }
 
                 if (date.IndexOf(".") > 1 && date.IndexOf(".") < 5)

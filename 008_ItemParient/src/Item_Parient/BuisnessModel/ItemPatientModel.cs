@@ -100,7 +100,7 @@ namespace ItemParient.BuisnessModel
                 GlukozaZakresGorny = glukozaGorny,
                 PierwszaWizyta = pierwszaWizyta,
                 OstatniaWizyta = ostatniaWizyta,
-                PrzedzialyDobowe = configConnection.GetDayInterval()
+                PrzedzialyDobowe = id == 0 ? configConnection.GetDayInterval() : dbAccess.GetItemPationet(id).PrzedzialyDobowe
 
             };
 

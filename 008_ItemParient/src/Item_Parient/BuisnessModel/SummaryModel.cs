@@ -19,7 +19,11 @@ namespace ItemParient.BuisnessModel
         {
             if (ItemPatientModel.TempPatient.IdPatient == 0)
                 dbAccess.AddNewPatient(ItemPatientModel.TempPatient);
-            else dbAccess.UpdatePatient(ItemPatientModel.TempPatient);
+            else
+            {
+                dbAccess.UpdatePatient(ItemPatientModel.TempPatient);
+                new ItemPatientModel().SetUpdatatParientData(ItemPatientModel.TempPatient.IdPatient);
+            }
         }
     }
 }
