@@ -55,8 +55,11 @@ namespace GlukoChek.Tests
             var chart = new LineChartViewModel();
             var statistic = new StatisticViewModel();
             var table = new PeriodMeasurementTableViewModel();
-            var interval = new ResultsMeasurementsInvervalViewModel();
+            // ResultsView builds its view model, then its interval chooser; PieChartView builds the pies
             new ResultsViewModel();
+            var interval = new ResultsMeasurementsInvervalViewModel();
+            PieChartBase[] pies = null;
+            Regions.Navigated = n => { if (n == "ResultsPieChartRegion:PieChartView") pies = new PieChartBase[] { new PieChartViewModelLastMonth(), new PieChartViewModelLastThreeMonth() }; };
 
             Get<IStartedSettingsObservable>().NotifyObservalesSelectedView();
 
@@ -68,6 +71,7 @@ namespace GlukoChek.Tests
             Assert.Equal(100, chart.ChartDataList[0].Value);
             Assert.Equal(new[] { 1, 1, 2 }, new[] { statistic.NumberSamples, statistic.NumberSamplesLastMonth, statistic.NumberSamplesThreeMonth });
             WaitFor(() => table.DataTable.Count == 1);
+            Assert.Equal(new[] { 0, 1, 0, 0, 0, 2, 0, 0 }, pies.SelectMany(p => p.PieSeriesData.Select(s => s.Value)));
             Assert.Equal(new[] { "ResultsChartRegion:LineChartView", "ResultsStatisticRegion:StatisticView", "ResultsPieChartRegion:PieChartView" },
                 Regions.Navigations);
         }

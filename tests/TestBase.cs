@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using CommonServiceLocator;
 using ConfigXmlAccess;
 using DataCotainerModule;
@@ -95,14 +96,16 @@ namespace GlukoChek.Tests
         }
     }
 
-    /// <summary>The region manager of a run without WPF: records each navigation.</summary>
+    /// <summary>The region manager of a run without WPF: records each navigation and tells Navigated, which may build the view's view models.</summary>
     public class RecordingRegionManager : IRegionManager
     {
         public readonly List<string> Navigations = new List<string>();
+        public Action<string> Navigated;
 
         public void RequestNavigate(string regionName, Uri source)
         {
             Navigations.Add(regionName + ":" + source.OriginalString);
+            Navigated?.Invoke(Navigations.Last());
         }
     }
 }

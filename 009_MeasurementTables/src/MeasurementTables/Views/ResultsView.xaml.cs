@@ -7,8 +7,8 @@ namespace MeasurementTables.Views
     {
         public ResultsView()
         {
-            InitializeComponent();
             DataContext = new ResultsViewModel();
+            InitializeComponent();
         }
     }
 }
