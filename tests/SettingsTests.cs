@@ -44,6 +44,47 @@ namespace GlukoChek.Tests
         }
 
         [Fact]
+        public void AutomaticBackupIsMadeAtStartOnlyWhenTheChosenPeriodHasPassed()
+        {
+            Get<IDbXmlConnection>().AddNewPatient(NewPatient("Anna", "Nowak", "80051712345"));
+            var config = Get<ConfigXmlAccess.IConfigXmlConnection>();
+            // GlobalSettingsModule.Initialize makes it; the shipped period is 7 days
+            config.SetDateBackup(DateTime.Today.AddDays(-6).ToStringData());
+            new BackupDataModel().ExecuteAutomaticBackup();
+            Assert.Empty(new BackupDataModel().GetBackupFilesList());
+            Assert.Equal(DateTime.Today.AddDays(-6), config.GetDateBackup());
+
+            config.SetDateBackup(DateTime.Today.AddDays(-7).ToStringData());
+            new BackupDataModel().ExecuteAutomaticBackup();
+            Assert.Equal("Anna", Assert.Single(Get<IDbXmlConnection>().GetPatientsList(Assert.Single(new BackupDataModel().GetBackupFilesList()))).Imie);
+            Assert.Equal(DateTime.Today, config.GetDateBackup());
+        }
+
+        [Fact]
+        public void TheTabsModelsWorkOnTheDatabaseChosenAfterThemWereBuilt()
+        {
+            var db = Get<IDbXmlConnection>();
+            db.AddNewPatient(NewPatient("Anna", "Nowak", "80051712345"));
+            db.CreateXmlFile("export.xml");
+            db.AddNewPatient(NewPatient("Jan", "Kowalski", "75010154321"), "export.xml");
+            db.CreateXmlFile("inna.xml");
+            // built once, as SettingsViewModel builds them, then "open database"
+            var backup = new BackupDataModel();
+            var export = new ExportModel();
+            var inport = new InportModel();
+            backup.SetActualDataBaseFile("inna.xml");
+
+            backup.ExecuteBackup();
+            Assert.Empty(db.GetPatientsList(Assert.Single(backup.GetBackupFilesList())));
+            inport.GetPatientList("export.xml");
+            Assert.True(inport.InportChangedPatients(inport.PatientList));
+            Assert.Equal("Jan", Assert.Single(db.GetPatientsList("inna.xml")).Imie);
+            Assert.Equal("Anna", Assert.Single(db.GetPatientsList("dbglukochek.xml")).Imie);
+            export.GetPatientList();
+            Assert.Equal("Jan Kowalski", Assert.Single(export.PatientsList).Name);
+        }
+
+        [Fact]
         public void ChosenPatientsAreExportedAndImportedWithoutDoubles()
         {
             var db = Get<IDbXmlConnection>();

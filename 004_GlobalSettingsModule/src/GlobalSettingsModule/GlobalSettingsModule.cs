@@ -3,6 +3,8 @@ using Unity;
 using Microsoft.Practices.Prism.Regions;
 using Microsoft.Practices.Prism.Modularity;
 using GlobalSettingsModule.View;
+using GlobalSettingsModule.Model;
+using DataCotainerModule.Logger;
 
 
 
@@ -26,6 +28,14 @@ namespace GlobalSettingsModule
         public void  Initialize()
         {
             this.container.RegisterType(typeof(Object), typeof(SettingsView), typeof(SettingsView).Name);
+            try
+            {
+                new BackupDataModel().ExecuteAutomaticBackup();
+            }
+            catch (Exception ex)
+            {
+                Logger.Write(ex.Message, ex.StackTrace, ex.TargetSite.Name);
+            }
         }
     }
 }

@@ -10,7 +10,7 @@ namespace GlobalSettingsModule.Model
 {
     class InportModel
     {
-        IDbXmlConnection dbConnection;
+        IDbXmlConnection dbConnection { get { return ServiceLocator.Current.GetInstance<IDbXmlConnection>(); } }
         string path;
 
         public List<ItemPatientExpInp> PatientList
@@ -21,7 +21,6 @@ namespace GlobalSettingsModule.Model
 
         public InportModel()
         {
-            dbConnection = ServiceLocator.Current.GetInstance<IDbXmlConnection>();
             
         }
 

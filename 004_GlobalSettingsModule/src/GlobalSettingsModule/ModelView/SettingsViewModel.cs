@@ -125,7 +125,7 @@ namespace GlobalSettingsModule.ModelView
         {
             get { return _exportPatientsList; }
             set 
-            { _exportPatientsList = value;}
+            { _exportPatientsList = value; OnPropertyChanged(() => this.ExportPatientsList); }
         }
 
         public bool CheckAllPatientExport
@@ -530,6 +530,7 @@ namespace GlobalSettingsModule.ModelView
                 Logger.Write(ex.Message, ex.StackTrace, ex.TargetSite.Name);
             }
             getCurrentPathToActualDataBase();
+            getPatientsListExport();
         }
 
         private void openDefaultDataBase()
@@ -543,6 +544,7 @@ namespace GlobalSettingsModule.ModelView
                 Logger.Write(ex.Message, ex.StackTrace, ex.TargetSite.Name);
             }
             getCurrentPathToActualDataBase();
+            getPatientsListExport();
         }
 
         private void getPatientsListExport()
@@ -596,7 +598,7 @@ namespace GlobalSettingsModule.ModelView
             }
             catch(Exception ex)
             {
-                MessageBox.Show(lang_gs.gsExportError, lang_gs.gsExportTitle, MessageBoxButton.OK, MessageBoxImage.Error);
+                MessageBox.Show(string.Format(lang_gs.gsExportError, ex.Message), lang_gs.gsExportTitle, MessageBoxButton.OK, MessageBoxImage.Error);
                 Logger.Write(ex.Message, ex.StackTrace, ex.TargetSite.Name);
             }
         }
@@ -641,7 +643,7 @@ namespace GlobalSettingsModule.ModelView
             }
             catch(Exception ex)
             {
-                MessageBox.Show(lang_gs.gsImportError, lang_gs.gsExportTitle, MessageBoxButton.OK, MessageBoxImage.Error);
+                MessageBox.Show(string.Format(lang_gs.gsImportError, ex.Message), lang_gs.gsExportTitle, MessageBoxButton.OK, MessageBoxImage.Error);
                 Logger.Write(ex.Message, ex.StackTrace, ex.TargetSite.Name);
             }
         }

@@ -11,7 +11,7 @@ namespace GlobalSettingsModule.Model
     {
 
         IConfigXmlConnection config;
-        IDbXmlConnection dbConnection;
+        IDbXmlConnection dbConnection { get { return ServiceLocator.Current.GetInstance<IDbXmlConnection>(); } }
 
         private List<string> _backupPeriodsList;
         public List<string> BackupPeriodsList
@@ -23,7 +23,6 @@ namespace GlobalSettingsModule.Model
          public BackupDataModel()
          {
              config = ServiceLocator.Current.GetInstance<IConfigXmlConnection>();
-             dbConnection = ServiceLocator.Current.GetInstance<IDbXmlConnection>();
              getPeriodsList();
          }
 
@@ -86,6 +85,16 @@ namespace GlobalSettingsModule.Model
          public void SetActualBackupDate()
          {
              config.SetDateBackup(DateTime.Today.ToStringData());
+         }
+
+         //kopia zapasowa przy starcie programu, gdy minal wybrany okres od ostatniej kopii
+         public void ExecuteAutomaticBackup()
+         {
+             if (GetLastBackupDate().AddDays(int.Parse(GetCurrentSettingBackupPeriodDay())) <= DateTime.Today)
+             {
+                 ExecuteBackup();
+                 SetActualBackupDate();
+             }
          }
     }
 }

@@ -9,13 +9,12 @@ namespace GlobalSettingsModule.Model
 {
     class ExportModel
     {
-        IDbXmlConnection dbConnection;
+        IDbXmlConnection dbConnection { get { return ServiceLocator.Current.GetInstance<IDbXmlConnection>(); } }
 
         public List<ItemPatientExpInp> PatientsList { get;set; }
 
         public ExportModel()
         {
-            dbConnection = ServiceLocator.Current.GetInstance<IDbXmlConnection>();
         }
 
         public void GetPatientList()
