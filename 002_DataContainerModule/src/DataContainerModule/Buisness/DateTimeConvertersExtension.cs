@@ -22,11 +22,6 @@ namespace DataCotainerModule.Buisness
                     format = "yyyy-MM-ddTHH:mm:ss.FFFFFFFK";
                 }
 
-                if (date.IndexOf("-") > 3 && date.Length > 28)
-                {
-                    format = "yyyy-MM-ddTHH:mm:ss.FFFFFFFK";
-                }
-
                 if (date.IndexOf(".") > 1 && date.IndexOf(".") < 5)
                 {
                     format = "dd.MM.yyyy HH:mm:ss";
