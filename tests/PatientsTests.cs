@@ -84,6 +84,12 @@ namespace GlukoChek.Tests
             var anna = db.GetItemPationet(1);
             Assert.Equal("Nowak", anna.Nazwisko);
             Assert.Equal(180, anna.GlukozaZakresGorny);
+
+            // the model's AddPatient of an existing patient keeps their day intervals as well
+            new ItemPatientModel().AddPatient(2, jan.Imie, jan.Nazwisko, jan.DataUrodzenia, false, jan.Pesel, jan.Adres, jan.NrTelefonu, jan.AdresEmail,
+                DiabetesType.Ciazawa, jan.DatoRozpoczeciaChoroby, 70, 190, jan.PierwszaWizyta, jan.OstatniaWizyta);
+            jan = db.GetItemPationet(2);
+            Assert.Equal(new object[] { 190, "05111723" }, new object[] { jan.GlukozaZakresGorny, jan.PrzedzialyDobowe });
         }
 
         [Fact]
@@ -114,6 +120,14 @@ namespace GlukoChek.Tests
             vm.NextCommand.Execute(null);
             Assert.Empty(Regions.Navigations);
             Assert.False(vm.DataUrodzeniaValidation);
+
+            // a cleared first name or surname is refused too
+            vm.DataUrodzenia = new DateTime(1990, 2, 2);
+            vm.Imie = "";
+            vm.Nazwisko = null;
+            vm.NextCommand.Execute(null);
+            Assert.Empty(Regions.Navigations);
+            Assert.Equal(new[] { "#840000", "#840000" }, new[] { vm.ImieBorderColor, vm.NazwiskoBorderColor });
         }
 
         [Fact]

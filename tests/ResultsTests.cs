@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using System.Threading;
 using ChartesModule.Model;
@@ -41,6 +42,14 @@ namespace GlukoChek.Tests
             for (int i = 0; i < 200 && !condition(); i++)
                 Thread.Sleep(25);
             Assert.True(condition());
+        }
+
+        /// <summary>The sizes a bound view finds when told of a new list: the list must be whole by then, not filled after it on a worker thread.</summary>
+        private static List<int> Shown(INotifyPropertyChanged vm, string property, Func<int> count)
+        {
+            var shown = new List<int>();
+            vm.PropertyChanged += (s, e) => { if (e.PropertyName == property) lock (shown) shown.Add(count()); };
+            return shown;
         }
 
         private static GlucoseData[] OnDay(DateTime day, params int[] values)
@@ -113,13 +122,15 @@ namespace GlukoChek.Tests
             var day = new DayChartViewModel();
             var week = new WeekChartViewModel();
             var results = new ResultsViewModel();
+            var dayShown = Shown(day, "ChartDataList", () => day.ChartDataList.Count);
+            var weekShown = Shown(week, "ChartDataList", () => week.ChartDataList.Count);
 
             WaitFor(() => line.ChartDataList.Count == 4);
             Assert.Equal(new DateTime(2024, 1, 4, 19, 0, 0), line.ChartDataList[0].Key);
             Assert.Empty(day.ChartDataList);
 
             results.DayChart = true;
-            WaitFor(() => day.ChartDataList.Count == 4);
+            WaitFor(() => dayShown.Contains(4));
             Assert.Equal(new[] { new DateTime(2001, 1, 4, 6, 0, 0), new DateTime(2001, 1, 1, 12, 30, 0), new DateTime(2001, 1, 1, 3, 0, 0), new DateTime(2001, 1, 2, 8, 0, 0) },
                 day.ChartDataList.Select(p => p.Key));
             Assert.Equal(220, day.MaxValue);
@@ -128,7 +139,7 @@ namespace GlukoChek.Tests
             Assert.Empty(week.ChartDataList);
 
             results.WeekChart = true;
-            WaitFor(() => week.ChartDataList.Count == 4);
+            WaitFor(() => weekShown.Contains(4));
             Assert.Equal(new[] { new DateTime(2001, 1, 4, 19, 0, 0), new DateTime(2001, 1, 4, 2, 30, 0), new DateTime(2001, 1, 3, 23, 0, 0), new DateTime(2001, 1, 1, 8, 0, 0) },
                 week.ChartDataList.Select(p => p.Key));
             Assert.Equal(new[] { "ResultsChartRegion:DayChartView", "ResultsChartRegion:WeekChartView" }, Regions.Navigations);
@@ -140,9 +151,10 @@ namespace GlukoChek.Tests
             Open(Measurement(new DateTime(2024, 1, 1, 19, 0, 0), 200), Measurement(new DateTime(2024, 1, 1, 8, 0, 0), 60),
                 Measurement(new DateTime(2024, 1, 2, 13, 0, 0), 100));
             var table = new PeriodMeasurementTableViewModel();
+            var shown = Shown(table, "DataTable", () => table.DataTable.Count);
             ChooseInterval(From, To);
 
-            WaitFor(() => table.DataTable.Count == 2);
+            WaitFor(() => shown.Contains(2));
             Assert.Equal(new[] { "13:00" }, table.DataTable[0].Measurements.Select(m => m.MeasurementHour));
             var first = table.DataTable[1].Measurements;
             Assert.Equal(new[] { "08:00", "19:00" }, first.Select(m => m.MeasurementHour));

@@ -55,6 +55,16 @@ namespace GlukoChek.Tests
             Assert.False(new FtpConnection().ChangeUpdated());
             Serve("0.9");
             Assert.False(new FtpConnection().ChangeUpdated());
+            // minor 10 comes after minor 9
+            new ConfigConnection().SetVersion("1.9");
+            Serve("1.10\n");
+            Assert.True(new FtpConnection().ChangeUpdated());
+
+            // the server account is the one config.conf names
+            var config = XDocument.Load("config.conf");
+            config.Root.Element("Application").Element("UpdatePassword").Value = "not-the-password";
+            config.Save("config.conf");
+            Assert.Throws<WebException>(() => new FtpConnection().ChangeUpdated());
         }
 
         [Fact]

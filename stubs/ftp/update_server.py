@@ -1,7 +1,8 @@
 # A stand-in for GlukoCheck's update server: Debian's python3-pyftpdlib serving a folder over FTP.
 # Usage: /usr/bin/python3 update_server.py FOLDER PORT
 # Serves FOLDER (holding public_html/gluko/version.txt and public_html/gluko/GlukoChek.zip) on
-# 127.0.0.1:PORT to the user and password that UpgradeModule.Models.FtpConnection sends.
+# 127.0.0.1:PORT to the user and password that config.conf gives UpgradeModule.Models.FtpConnection
+# (Application/UpdateLogin and Application/UpdatePassword, as shipped).
 import logging
 import sys
 from pyftpdlib.authorizers import DummyAuthorizer

@@ -98,7 +98,7 @@ namespace ChartesModule.ViewModel
                     StartDateLabel = String.Format("{0:dd.MM.yyyy}", StartDateTime);
                     StopDateLabel = String.Format("{0:dd.MM.yyyy}", StopDateTime);
                     TimeSpan midleTpan = StopDateTime - StartDateTime;
-                    TimeSpan middleSpan = new TimeSpan(midleTpan.Days / 2, midleTpan.Hours / 2, midleTpan.Minutes / 2, midleTpan.Seconds / 2);
+                    TimeSpan middleSpan = new TimeSpan(midleTpan.Ticks / 2);
                     MiddleDateLabel = String.Format("{0:dd.MM.yyyy}", StopDateTime - middleSpan);
                     MaxValue = maxValueCalc(); 
                     UpdateLimitBands(dataContainer.CurentPatient.GlukozaZakresDolny, dataContainer.CurentPatient.GlukozaZakresGorny);
@@ -136,11 +136,7 @@ namespace ChartesModule.ViewModel
                     try
                     {
                         IEnumerable<ChartData> dataResults = res.Result;
-                        ChartDataList = new ObservableCollection<ChartData>();
-                        foreach (ChartData crtData in dataResults)
-                        {
-                            ChartDataList.Add(crtData);
-                        }
+                        ChartDataList = new ObservableCollection<ChartData>(dataResults);
                     }
                     catch (Exception ex)
                     {

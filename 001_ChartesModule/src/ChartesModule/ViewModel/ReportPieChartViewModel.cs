@@ -28,7 +28,7 @@ namespace ChartesModule.ViewModel
                 }
                 else
                 {
-                    int smallPiesSum = dataContainer.GlucodeDataContainer.Where(d => d.MeasurementDate > StartDateTime && d.MeasurementDate < StopDateTime && d.Value != 0 && d.Value <= 850).Count();
+                    int smallPiesSum = Math.Max(1, dataContainer.GlucodeDataContainer.Where(d => d.MeasurementDate > StartDateTime && d.MeasurementDate < StopDateTime && d.Value != 0 && d.Value <= 850).Count());
                     int outValue1 = Convert.ToInt32(dataContainer.GlucodeDataContainer.Where(d => d.MeasurementDate > StartDateTime && d.MeasurementDate < StopDateTime && d.Value <= dataContainer.CurentPatient.GlukozaZakresDolny && d.Value > 50).Count());
                     PieSeriesData.Add(new KeyValuePair<string, int>(string.Format(lang_ch.chartsBelowNorm + " {0}%", (outValue1 * 100) / smallPiesSum), outValue1));
                      

@@ -111,11 +111,7 @@ namespace ChartesModule.ViewModel
                     try
                     {
                         IEnumerable<ChartData> dataResults = res.Result;
-                        ChartDataList = new ObservableCollection<ChartData>();
-                        foreach (ChartData crtData in dataResults)
-                        {
-                            ChartDataList.Add(crtData);
-                        }
+                        ChartDataList = new ObservableCollection<ChartData>(dataResults);
                     }
                     catch (Exception ex)
                     {

@@ -33,7 +33,7 @@ namespace GlobalSettingsModule.ModelView
         private string _pathToCurrentDataBase;
         private ObservableCollection<ItemPatientExpInp> _exportPatientsList;
         private bool _checkAllPatientExport;
-        private ObservableCollection<ItemPatientExpInp> inportPatientsList;
+        private ObservableCollection<ItemPatientExpInp> inportPatientsList = new ObservableCollection<ItemPatientExpInp>();
         private bool checkAllPatientInport;
 
         private byte _endNightHour;
@@ -449,6 +449,7 @@ namespace GlobalSettingsModule.ModelView
             }
             catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, lang_gs.gsBackupTitle, MessageBoxButton.OK, MessageBoxImage.Error);
                 Logger.Write(ex.Message, ex.StackTrace, ex.TargetSite.Name);
             }
         }
@@ -463,6 +464,7 @@ namespace GlobalSettingsModule.ModelView
             }
             catch(Exception ex)
             {
+                MessageBox.Show(ex.Message, lang_gs.gsBackupTitle, MessageBoxButton.OK, MessageBoxImage.Error);
                 Logger.Write(ex.Message, ex.StackTrace, ex.TargetSite.Name);
             }
         }
@@ -490,13 +492,12 @@ namespace GlobalSettingsModule.ModelView
             string fitstPartOfString = lang_gs.gsBackupLastCopy;
             try
             {
-                _backupModel.GetLastBackupDate();
+                LastBackupDateString = fitstPartOfString + String.Format("{0:dd.MM.yyyy}", _backupModel.GetLastBackupDate());
             }
             catch (Exception ex)
             {
                  Logger.Write(ex.Message, ex.StackTrace, ex.TargetSite.Name);
             }
-            LastBackupDateString = fitstPartOfString + String.Format("{0:dd.MM.yyyy}", _backupModel.GetLastBackupDate());
         }
         #endregion
 
@@ -557,6 +558,7 @@ namespace GlobalSettingsModule.ModelView
             catch (Exception ex)
             {
                 Logger.Write(ex.Message, ex.StackTrace, ex.TargetSite.Name); 
+                return;
             }
             
             foreach(ItemPatientExpInp patient in _exportModel.PatientsList)
@@ -580,7 +582,8 @@ namespace GlobalSettingsModule.ModelView
         {
             SaveFileDialog sfd = new SaveFileDialog();
             sfd.Filter = "Xml files (*.xml)|*.xml";
-            sfd.ShowDialog();
+            if (sfd.ShowDialog() != true)
+                return;
             string path = sfd.InitialDirectory + sfd.FileName;
 
             List<ItemPatientExpInp> selectedPatients = new List<ItemPatientExpInp>();
@@ -610,7 +613,8 @@ namespace GlobalSettingsModule.ModelView
             ofd.Filter = "Xml files (*.xml)| *.xml";
             try
             {
-                ofd.ShowDialog();
+                if (ofd.ShowDialog() != true)
+                    return;
                 path = ofd.InitialDirectory + ofd.FileName;
                 _inportModel.GetPatientList(path);
             }
@@ -638,12 +642,12 @@ namespace GlobalSettingsModule.ModelView
             {
                 if(_inportModel.InportChangedPatients(selectedPatients))
                 {
-                    MessageBox.Show(lang_gs.gsImportSuccess, lang_gs.gsBackupTitle, MessageBoxButton.OK, MessageBoxImage.Information);
+                    MessageBox.Show(lang_gs.gsImportSuccess, lang_gs.gsImportTitle, MessageBoxButton.OK, MessageBoxImage.Information);
                 }
             }
             catch(Exception ex)
             {
-                MessageBox.Show(string.Format(lang_gs.gsImportError, ex.Message), lang_gs.gsExportTitle, MessageBoxButton.OK, MessageBoxImage.Error);
+                MessageBox.Show(string.Format(lang_gs.gsImportError, ex.Message), lang_gs.gsImportTitle, MessageBoxButton.OK, MessageBoxImage.Error);
                 Logger.Write(ex.Message, ex.StackTrace, ex.TargetSite.Name);
             }
         }

@@ -12,8 +12,8 @@ namespace UpgradeModule.Models
     public class FtpConnection
     {
         public string errorInfo { get; set; }
-        private readonly string LOGIN = "<ftp-user>";
-        private readonly string PASSWORD = "<ftp-password>";
+        private string LOGIN { get { return new ConfigConnection().GetUpdateLogin(); } }
+        private string PASSWORD { get { return new ConfigConnection().GetUpdatePassword(); } }
         private string FTP_SERVET { get { return new ConfigConnection().GetUpdateServer(); } }
         private readonly string CATALOG = "/public_html/gluko";
         private readonly string VERSION_FILE = "/version.txt";
@@ -57,7 +57,7 @@ namespace UpgradeModule.Models
             actualVersion = actualVersion.Replace(",", ".");
             try
             {
-                if(float.Parse(checkedVersion, CultureInfo.InvariantCulture) > float.Parse(actualVersion, CultureInfo.InvariantCulture))
+                if(Version.Parse(checkedVersion) > Version.Parse(actualVersion))
                     return true;
             }
             catch(Exception)

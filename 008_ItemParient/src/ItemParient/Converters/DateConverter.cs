@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Windows;
 using System.Windows.Data;
 
 namespace ItemParient.Converters
@@ -17,7 +18,14 @@ namespace ItemParient.Converters
         {
             if (value == null)
                 return (object) null;
-            return (object)new DateTime(int.Parse(value.ToString().Substring(6, 4)), int.Parse(value.ToString().Substring(3, 2)), int.Parse(value.ToString().Substring(0, 2)));
+            try
+            {
+                return (object)new DateTime(int.Parse(value.ToString().Substring(6, 4)), int.Parse(value.ToString().Substring(3, 2)), int.Parse(value.ToString().Substring(0, 2)));
+            }
+            catch (Exception)
+            {
+                return DependencyProperty.UnsetValue;
+            }
         }
     }
 }

@@ -98,8 +98,8 @@ namespace ItemParient.ViewModels
             }
             set
             {
-                this._imie = value[0].ToString().ToUpper() + value.Substring(1);
-                this.ImieValidation = true;
+                this._imie = string.IsNullOrEmpty(value) ? value : value[0].ToString().ToUpper() + value.Substring(1);
+                this.ImieValidation = !string.IsNullOrEmpty(value);
                 OnPropertyChanged<string>((Expression<Func<string>>)(() => this.Imie));
             }
         }
@@ -112,8 +112,8 @@ namespace ItemParient.ViewModels
             }
             set
             {
-                this._nazwisko = value[0].ToString().ToUpper() + value.Substring(1);
-                this.NazwiskoValidation = true;
+                this._nazwisko = string.IsNullOrEmpty(value) ? value : value[0].ToString().ToUpper() + value.Substring(1);
+                this.NazwiskoValidation = !string.IsNullOrEmpty(value);
                 OnPropertyChanged<string>((Expression<Func<string>>)(() => this.Nazwisko));
             }
         }
@@ -259,7 +259,7 @@ namespace ItemParient.ViewModels
             {
                 this.RokZdiagnozowaniaValidation = false;
                 int result;
-                if (int.TryParse(value, out result))
+                if (int.TryParse(value, out result) && result >= 1 && result <= 9999)
                 {
                     this._rokZdiagnozowania = new DateTime(result, 1, 1);
                     OnPropertyChanged<string>((Expression<Func<string>>)(() => this.RokZdiagnozowania));
@@ -512,11 +512,14 @@ namespace ItemParient.ViewModels
 
         private void configurateTemplate()
         {
-            this.PeselValidation = true;
-            this.ImieValidation = true;
-            this.NazwiskoValidation = true;
-            this.DataUrodzeniaValidation = true;
-            this.EmailValidation = true;
+            if (this.source == SourceInduction.NewButton)
+            {
+                this.PeselValidation = true;
+                this.ImieValidation = true;
+                this.NazwiskoValidation = true;
+                this.DataUrodzeniaValidation = true;
+                this.EmailValidation = true;
+            }
             this._ostatniaWizyta = DateTime.Now;
             switch (this.source)
             {

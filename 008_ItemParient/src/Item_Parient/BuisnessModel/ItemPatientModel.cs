@@ -49,7 +49,7 @@ namespace ItemParient.BuisnessModel
                 GlukozaZakresGorny = glukozaGorny,
                 PierwszaWizyta = pierwszaWizyta, 
                 OstatniaWizyta = ostatniaWizyta,
-                PrzedzialyDobowe = configConnection.GetDayInterval()
+                PrzedzialyDobowe = id == 0 ? configConnection.GetDayInterval() : dbAccess.GetItemPationet(id).PrzedzialyDobowe
             };
             if(id == 0)
                 dbAccess.AddNewPatient(patient);

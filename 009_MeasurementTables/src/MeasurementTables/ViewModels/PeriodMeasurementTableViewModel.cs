@@ -238,12 +238,7 @@ namespace MeasurementTables.ViewModels
 				try
 				{
 					var data2 = res.Result;
-					DataTable = new ObservableCollection<PeriodMeasurementsGlucoseData>();
-					DataTable.Clear();
-					foreach (var t in data2)
-					{
-						DataTable.Add(t);
-					}
+					DataTable = new ObservableCollection<PeriodMeasurementsGlucoseData>(data2);
 				}
 				catch (Exception ex)
 				{

@@ -13,6 +13,8 @@ namespace UpgradeModule.Models
         readonly string languageTitle = "Language";
         readonly string languageSelectedTitle = "SelectedLanguage";
         readonly string UPDATE_SERVER = "UpdateServer";
+        readonly string UPDATE_LOGIN = "UpdateLogin";
+        readonly string UPDATE_PASSWORD = "UpdatePassword";
 
         private XDocument _xmlDbFile;
 
@@ -45,10 +47,25 @@ namespace UpgradeModule.Models
 
         public string GetUpdateServer()
         {
+            return getApplicationValue(UPDATE_SERVER);
+        }
+
+        public string GetUpdateLogin()
+        {
+            return getApplicationValue(UPDATE_LOGIN);
+        }
+
+        public string GetUpdatePassword()
+        {
+            return getApplicationValue(UPDATE_PASSWORD);
+        }
+
+        private string getApplicationValue(string name)
+        {
             OpenConnection();
             try
             {
-                return _xmlDbFile.Root.Element(APPLICATION_TITLE).Element(UPDATE_SERVER).Value;
+                return _xmlDbFile.Root.Element(APPLICATION_TITLE).Element(name).Value;
             }
             finally
             {

@@ -59,6 +59,8 @@ namespace GlukoCheck.ViewModels
                         MessageBox.Show(LangUd.downloadError, LangUd.aktualizationError, MessageBoxButton.OK,
                             MessageBoxImage.Error);
                         Logger.Write(ex.Message, ex.StackTrace, ex.TargetSite.Name);
+                        i = 1;
+                        continue;
                     }
                 }
                 if (i == 1)
@@ -88,8 +90,15 @@ namespace GlukoCheck.ViewModels
                     }
                     finally
                     {
-                        vm.model.RemoveTempFiles();
-                        vm.model.RemoveOverridFile();
+                        try
+                        {
+                            vm.model.RemoveTempFiles();
+                            vm.model.RemoveOverridFile();
+                        }
+                        catch (Exception ex)
+                        {
+                            Logger.Write(ex.Message, ex.StackTrace, ex.TargetSite.Name);
+                        }
                     }
                 }
 

@@ -195,6 +195,7 @@ namespace ItemParient.ViewModels
             }
             catch (Exception ex2)
             {   
+                MessageBox.Show(ex2.Message, LangIP.saveErrorTitle, MessageBoxButton.OK, MessageBoxImage.Error);
                 Logger.Write(ex2.Message, ex2.StackTrace, ex2.TargetSite.Name);
             }
         }
