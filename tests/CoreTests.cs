@@ -2,11 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using ConfigXmlAccess;
 using DataCotainerModule;
 using DataCotainerModule.Buisness;
 using DbXmlAccess;
 using GlucometrConnection.Business;
+using GlucometrConnection.Languages;
 using Xunit;
 
 namespace GlukoChek.Tests
@@ -171,6 +173,12 @@ namespace GlukoChek.Tests
             Assert.Equal(new[] { 123, 87, 201 }, device.GlucoseDataList.Select(m => m.Value).ToArray());
             Assert.Equal(new[] { DaysIntervals.Morning, DaysIntervals.Afternoon, DaysIntervals.Evening },
                 device.GlucoseDataList.Select(m => m.MeasurementPeriod).ToArray());
+
+            // an answer that is no data frame is an error, not a loop for ever
+            device.RespondData = "NAK" + ETX;
+            var run = Task.Run(() => device.EncodingData());
+            Assert.IsType<FormatException>(Assert.Throws<AggregateException>(() => run.Wait(5000)).InnerException);
+            Assert.Equal(lang_gc.gcCommuncationError, device.ErrorInfo);
         }
     }
 }

@@ -9,6 +9,7 @@ using DataCotainerModule.Buisness;
 using DbXmlAccess;
 using DownloadModule.ViewModels;
 using GlucometrConnection.Abstract;
+using GlucometrConnection.Business;
 using GlucometrConnection.Languages;
 using Xunit;
 
@@ -108,23 +109,32 @@ namespace GlukoChek.Tests
         }
 
         [Fact]
-        public void WithNoDeviceAnsweringNoPortIsCorrect()
+        public void WithNoDeviceAnsweringNoPortIsCorrectAndNoDataIsRead()
         {
-            using (new G400("--silent"))
+            using (var g400 = new G400("--silent"))
             {
                 var device = Get<IDeviceConnection>();
                 device.CheckPorts();
                 Assert.False(device.PortCorrect);
                 Assert.Equal(lang_gc.gcNotDetectDeviceUSB, device.ErrorInfo);
+
+                // a glucometer that answered the scan and then went silent
+                device.PortCorrect = true;
+                ((DeviceG400Connection)device).portName = g400.Port;
+                device.ConnectWithGlucometr();
+                Assert.Throws<TimeoutException>(() => device.GetData());
+                Assert.Equal(lang_gc.gcCommuncationError, device.ErrorInfo);
+                Assert.Null(device.GlucoseDataList);
             }
         }
 
         [Fact]
-        public void APortThatCannotOpenIsLoggedAndShownAndNothingStored()
+        public void APortThatCannotOpenIsSkippedAndTheDeviceFoundOnTheNext()
         {
             var anna = OpenPatient();
-            using (var g400 = new G400("--silent"))
+            using (var g400 = new G400(Records))
             {
+                // listed before the device's port, the newer entry of /dev
                 var broken = g400.Port + "-broken";
                 Assert.Equal(0, symlink("/nonexistent-g400-port", broken));
                 var vm = new DownloadViewModel();
@@ -136,9 +146,8 @@ namespace GlukoChek.Tests
                 {
                     unlink(broken);
                 }
-                Assert.False(string.IsNullOrEmpty(vm.Status));
-                Assert.Contains(vm.Status, File.ReadAllText("logger.log"));
-                Assert.Empty(Get<IDbXmlConnection>().GetMeasurements(anna));
+                Assert.Equal(lang_gc.gcSuccesfull, vm.Status);
+                Assert.Equal(Records.Length, Get<IDbXmlConnection>().GetMeasurements(anna).Count);
             }
         }
     }

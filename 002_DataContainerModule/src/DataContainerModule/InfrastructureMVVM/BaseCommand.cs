@@ -26,6 +26,10 @@ namespace DataCotainerModule.InfrastructureMVVM
             return _canExecute.Invoke();
         }
 
-        public event EventHandler CanExecuteChanged;
+        public event EventHandler CanExecuteChanged
+        {
+            add { CommandManager.RequerySuggested += value; }
+            remove { CommandManager.RequerySuggested -= value; }
+        }
     }
 }

@@ -53,7 +53,7 @@ namespace GlucometrConnection.Business
                 catch (Exception)
                 {
                     ErrorInfo += lang_gc.gcErrorConnecting + portName + "\n";
-                    throw;
+                    continue;
                 }
                 //Aby COM działał należy wysłać pusta komendę "02 41 00 00 00 7F 03".
                 //Port jest prawidłowy tylko w sytuacji gdy glukometr odpowie nam na żądanie
@@ -103,21 +103,32 @@ namespace GlucometrConnection.Business
         {
             if (PortCorrect)
             {
-                port.Write(aliveStatusCommand);
-                Thread.Sleep(100);
-                if (port.ReadExisting().Contains(aliveStatusCommand))
+                try
                 {
-                    RespondData = null;
-                    port.Write(getDataCommand);
-                    Thread.Sleep(500);
-                    while (port.BytesToRead != 0)
+                    port.Write(aliveStatusCommand);
+                    Thread.Sleep(100);
+                    if (port.ReadExisting().Contains(aliveStatusCommand))
                     {
-                        RespondData += port.ReadExisting();
-                        Thread.Sleep(200);
+                        RespondData = string.Empty;
+                        port.Write(getDataCommand);
+                        Thread.Sleep(500);
+                        while (port.BytesToRead != 0)
+                        {
+                            RespondData += port.ReadExisting();
+                            Thread.Sleep(200);
+                        }
+                    }
+                    else
+                    {
+                        ErrorInfo = lang_gc.gcCommuncationError;
+                        throw new TimeoutException(ErrorInfo);
                     }
                 }
-                port.Close();
-                port.Dispose();
+                finally
+                {
+                    port.Close();
+                    port.Dispose();
+                }
                 ErrorInfo = lang_gc.gcDataReady;
                 EncodingData();
             }
@@ -132,7 +143,7 @@ namespace GlucometrConnection.Business
 
             while (!IsEnd)
             {
-                if (data.Substring(0, 2).Contains(string.Format("{0}V", (char)02)))
+                if (data.StartsWith(string.Format("{0}V", (char)02), StringComparison.Ordinal))
                 {
                     data = data.TrimStart(new char[] { (char)02, 'V' });
                     item = data.Substring(0, 3);
@@ -161,6 +172,11 @@ namespace GlucometrConnection.Business
                             IsEnd = true;
                         }
                     }
+                }
+                else
+                {
+                    ErrorInfo = lang_gc.gcCommuncationError;
+                    throw new FormatException(ErrorInfo);
                 }
             }
             ErrorInfo = lang_gc.gcSuccesfull;

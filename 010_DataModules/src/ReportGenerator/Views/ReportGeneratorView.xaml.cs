@@ -361,7 +361,7 @@ namespace ReportGenerator.Views
                 }
                 else if (pageCount > 2)
                 {
-                    if (model > pageCount * 28) pageCount++;
+                    if (model > 36 + (pageCount - 2) * 56) pageCount++;
                 }
                 while (isWork)
                 {
@@ -464,7 +464,7 @@ namespace ReportGenerator.Views
 
                                 dataCounter++;
 
-                                if (data1.DayOfYear != data2.DayOfYear||counter==iter-1)
+                                if (data1.Date != data2.Date||counter==iter-1)
                                 {
                                     if (dataCounter == 1)
                                     {
@@ -528,7 +528,7 @@ namespace ReportGenerator.Views
 
                             dataCounter++;
 
-                            if (data1.DayOfYear != data2.DayOfYear || counter == iter - 1)
+                            if (data1.Date != data2.Date || counter == iter - 1)
                             {
                                 if (dataCounter == 1)
                                 {

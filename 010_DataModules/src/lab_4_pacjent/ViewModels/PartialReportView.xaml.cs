@@ -121,14 +121,14 @@ namespace ReportGenerator.Views
             int wynik = 0;
             bool parzystosc = true;
 
-            int strony = 1 + (count - 22) / 56;
+            int strony = 1 + (count - 44) / 56;
             if (strony == 1)
             {
-                if (count > strony * 22) strony = strony + 1;
+                if (count > 44) strony = strony + 1;
             }
             else if (strony > 1)
             {
-                if (count > strony * 28) 
+                if (count > 44 + (strony - 1) * 56)
                     strony = strony + 1;
             }
 
@@ -226,7 +226,7 @@ namespace ReportGenerator.Views
 
 
                         komurkiWBloku++;
-                        if (current.DayOfYear != next.DayOfYear || (counter1 == wynik - 1))
+                        if (current.Date != next.Date || (counter1 == wynik - 1))
                         {
                             //dodawanie pustych komurek na koniec bloków (dat):
                             if (komurkiWBloku == 1)
@@ -279,7 +279,7 @@ namespace ReportGenerator.Views
                         DateTime current = dane[counter1].MeasurementDate;
                         DateTime next = counter1 == count - 1 ? new DateTime(1, 1, 1) : dane[counter1 + 1].MeasurementDate;
                         komurkiWBloku++;
-                        if (current.DayOfYear != next.DayOfYear||(counter1==wynik-1))
+                        if (current.Date != next.Date||(counter1==wynik-1))
                         {
                             //dodawanie pustych komurek na koniec bloków (dat):
                             if (komurkiWBloku == 1)
