@@ -89,7 +89,7 @@ namespace ChartesModule.ViewModel
                 StopDateLabel = String.Format("{0:dd.MM.yyyy}", StopDateTime);
 
                 TimeSpan diff = StopDateTime - StartDateTime;
-                TimeSpan diff2 = new TimeSpan(diff.Days / 2, diff.Hours / 2, diff.Minutes / 2, diff.Seconds / 2);
+                TimeSpan diff2 = new TimeSpan(diff.Ticks / 2);
 
                 MiddleDateLabel = String.Format("{0:dd.MM.yyyy}", StopDateTime - diff2);
 
