@@ -59,7 +59,7 @@ namespace GlukoCheck.ViewModels
                         MessageBox.Show(LangUd.downloadError, LangUd.aktualizationError, MessageBoxButton.OK,
                             MessageBoxImage.Error);
                         Logger.Write(ex.Message, ex.StackTrace, ex.TargetSite.Name);
-                        i = 1;
+                        i = 1;      // nothing to install: go on with step 2, the start of the program
                         continue;
                     }
                 }
