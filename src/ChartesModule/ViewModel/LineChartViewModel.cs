@@ -97,8 +97,8 @@ namespace ChartesModule.ViewModel
 
                     StartDateLabel = String.Format("{0:dd.MM.yyyy}", StartDateTime);
                     StopDateLabel = String.Format("{0:dd.MM.yyyy}", StopDateTime);
-                    TimeSpan midleTpan = StopDateTime - StartDateTime;
-                    TimeSpan middleSpan = new TimeSpan(midleTpan.Ticks / 2);
+                    TimeSpan wholeSpan = StopDateTime - StartDateTime;
+                    TimeSpan middleSpan = new TimeSpan(wholeSpan.Ticks / 2);
                     MiddleDateLabel = String.Format("{0:dd.MM.yyyy}", StopDateTime - middleSpan);
                     MaxValue = maxValueCalc(); 
                     UpdateLimitBands(dataContainer.CurentPatient.GlukozaZakresDolny, dataContainer.CurentPatient.GlukozaZakresGorny);

@@ -104,23 +104,23 @@ namespace ChartesModule.ViewModel
             {
                 if (period == DaysIntervals.Night)
                 {
-                    var T1a = getHour(_evening, _night, _nightIntervalHour, dateMeasuement.Hour);
-                    result = new DateTime(2001, 1, 1, T1a, dateMeasuement.Minute, 0);
+                    var hour = getHour(_evening, _night, _nightIntervalHour, dateMeasuement.Hour);
+                    result = new DateTime(2001, 1, 1, hour, dateMeasuement.Minute, 0);
                 }
                 if (period == DaysIntervals.Morning)
                 {
-                    var T1a = getHour(_night, _morning, _morningIntervalHour, dateMeasuement.Hour);
-                    result = new DateTime(2001, 1, 2, T1a, dateMeasuement.Minute, 0);
+                    var hour = getHour(_night, _morning, _morningIntervalHour, dateMeasuement.Hour);
+                    result = new DateTime(2001, 1, 2, hour, dateMeasuement.Minute, 0);
                 }
                 if (period == DaysIntervals.Afternoon)
                 {
-                    var T1a = getHour(_morning, _afternoon, _afternoonIntervalHour, dateMeasuement.Hour);
-                    result = new DateTime(2001, 1, 3, T1a, dateMeasuement.Minute, 0);
+                    var hour = getHour(_morning, _afternoon, _afternoonIntervalHour, dateMeasuement.Hour);
+                    result = new DateTime(2001, 1, 3, hour, dateMeasuement.Minute, 0);
                 }
                 if (period == DaysIntervals.Evening)
                 {
-                    var T1a = getHour(_afternoon, _evening, _eveningIntervalHour, dateMeasuement.Hour);
-                    result = new DateTime(2001, 1, 4, T1a, dateMeasuement.Minute, 0);
+                    var hour = getHour(_afternoon, _evening, _eveningIntervalHour, dateMeasuement.Hour);
+                    result = new DateTime(2001, 1, 4, hour, dateMeasuement.Minute, 0);
                 }
             }
             catch (Exception ex)

@@ -89,9 +89,9 @@ namespace ChartesModule.ViewModel
                 StopDateLabel = String.Format("{0:dd.MM.yyyy}", StopDateTime);
 
                 TimeSpan diff = StopDateTime - StartDateTime;
-                TimeSpan diff2 = new TimeSpan(diff.Ticks / 2);
+                TimeSpan halfDiff = new TimeSpan(diff.Ticks / 2);
 
-                MiddleDateLabel = String.Format("{0:dd.MM.yyyy}", StopDateTime - diff2);
+                MiddleDateLabel = String.Format("{0:dd.MM.yyyy}", StopDateTime - halfDiff);
 
                 if (dataContainer.GlucodeDataContainer != null)
                 {

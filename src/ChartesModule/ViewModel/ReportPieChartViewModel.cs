@@ -29,14 +29,14 @@ namespace ChartesModule.ViewModel
                 else
                 {
                     int smallPiesSum = Math.Max(1, dataContainer.GlucodeDataContainer.Where(d => d.MeasurementDate > StartDateTime && d.MeasurementDate < StopDateTime && d.Value != 0 && d.Value <= 850).Count());
-                    int outValue1 = Convert.ToInt32(dataContainer.GlucodeDataContainer.Where(d => d.MeasurementDate > StartDateTime && d.MeasurementDate < StopDateTime && d.Value <= dataContainer.CurentPatient.GlukozaZakresDolny && d.Value > 50).Count());
-                    PieSeriesData.Add(new KeyValuePair<string, int>(string.Format(lang_ch.chartsBelowNorm + " {0}%", (outValue1 * 100) / smallPiesSum), outValue1));
+                    int belowValue = Convert.ToInt32(dataContainer.GlucodeDataContainer.Where(d => d.MeasurementDate > StartDateTime && d.MeasurementDate < StopDateTime && d.Value <= dataContainer.CurentPatient.GlukozaZakresDolny && d.Value > 50).Count());
+                    PieSeriesData.Add(new KeyValuePair<string, int>(string.Format(lang_ch.chartsBelowNorm + " {0}%", (belowValue * 100) / smallPiesSum), belowValue));
                      
-                    int inValue1 = Convert.ToInt32(dataContainer.GlucodeDataContainer.Where(d => d.MeasurementDate > StartDateTime && d.MeasurementDate < StopDateTime && d.Value > dataContainer.CurentPatient.GlukozaZakresDolny && d.Value < dataContainer.CurentPatient.GlukozaZakresGorny && d.Value <= 850).Count());
-                    PieSeriesData.Add(new KeyValuePair<string, int>(string.Format(lang_ch.chartsInNorm + " {0}%", (inValue1 * 100) / smallPiesSum), inValue1));
+                    int inValue = Convert.ToInt32(dataContainer.GlucodeDataContainer.Where(d => d.MeasurementDate > StartDateTime && d.MeasurementDate < StopDateTime && d.Value > dataContainer.CurentPatient.GlukozaZakresDolny && d.Value < dataContainer.CurentPatient.GlukozaZakresGorny && d.Value <= 850).Count());
+                    PieSeriesData.Add(new KeyValuePair<string, int>(string.Format(lang_ch.chartsInNorm + " {0}%", (inValue * 100) / smallPiesSum), inValue));
 
-                    int outValue2 = Convert.ToInt32(dataContainer.GlucodeDataContainer.Where(d => d.MeasurementDate > StartDateTime && d.MeasurementDate < StopDateTime && d.Value >= dataContainer.CurentPatient.GlukozaZakresGorny && d.Value <= 850).Count());
-                    PieSeriesData.Add(new KeyValuePair<string, int>(string.Format(lang_ch.chartsAboveNorm + " {0}%", (outValue2 * 100) / smallPiesSum), outValue2));
+                    int aboveValue = Convert.ToInt32(dataContainer.GlucodeDataContainer.Where(d => d.MeasurementDate > StartDateTime && d.MeasurementDate < StopDateTime && d.Value >= dataContainer.CurentPatient.GlukozaZakresGorny && d.Value <= 850).Count());
+                    PieSeriesData.Add(new KeyValuePair<string, int>(string.Format(lang_ch.chartsAboveNorm + " {0}%", (aboveValue * 100) / smallPiesSum), aboveValue));
 
                     int hipoValue = Convert.ToInt32(dataContainer.GlucodeDataContainer.Where(d => d.MeasurementDate > StartDateTime && d.MeasurementDate < StopDateTime && d.Value <= 50 && d.Value != 0).Count());
                     PieSeriesData.Add(new KeyValuePair<string, int>(string.Format(lang_ch.chartsHipoglicemia + " {0}%", (hipoValue * 100) / smallPiesSum), hipoValue));

@@ -453,8 +453,8 @@ namespace StatisticModule.ViewModels
                 StatisticStaticPeriodsModel periodModel = new StatisticStaticPeriodsModel();
 
                 periodModel.StopIntervalDate = DateTime.Now;//last date in period
-                TimeSpan month = new TimeSpan(91, 00, 00, 00);//last 91 dana
-                periodModel.StartIntervalDate = periodModel.StopIntervalDate - month;//first date in last period
+                TimeSpan threeMonths = new TimeSpan(91, 00, 00, 00);//last 91 dana
+                periodModel.StartIntervalDate = periodModel.StopIntervalDate - threeMonths;//first date in last period
                 if (periodModel.DataContainer.GlucodeDataContainer.Where(d => d.MeasurementDate > periodModel.StartIntervalDate && d.MeasurementDate < periodModel.StopIntervalDate).Any())
                 {
                     NumberSamplesThreeMonth = periodModel.GetNumberOfSamplesCount();
