@@ -237,8 +237,7 @@ namespace MeasurementTables.ViewModels
 			{
 				try
 				{
-					var data2 = res.Result;
-					DataTable = new ObservableCollection<PeriodMeasurementsGlucoseData>(data2);
+					DataTable = new ObservableCollection<PeriodMeasurementsGlucoseData>(res.Result);
 				}
 				catch (Exception ex)
 				{

@@ -58,23 +58,23 @@ namespace ReportGenerator.Views
 
 
             Image im = new Image();
-            BitmapImage b = new BitmapImage();
-            b.BeginInit();
-            b.UriSource = new Uri("pack://application:,,,/images/logo.png", UriKind.RelativeOrAbsolute);
-            b.CacheOption = BitmapCacheOption.OnLoad;
-            b.EndInit();
-            im.Source = b;
+            BitmapImage logo = new BitmapImage();
+            logo.BeginInit();
+            logo.UriSource = new Uri("pack://application:,,,/images/logo.png", UriKind.RelativeOrAbsolute);
+            logo.CacheOption = BitmapCacheOption.OnLoad;
+            logo.EndInit();
+            im.Source = logo;
 
             im.Height = 50;
             im.Width = 400;
             im.HorizontalAlignment = HorizontalAlignment.Left;
             im.VerticalAlignment = VerticalAlignment.Top;
 
-            TextBlock tb = new TextBlock();
-            tb.Text =Languages.lang_rg.reportDate+ (string.Format(" {0:dd.MM.yyyy HH:mm}", DateTime.Now));
-            tb.HorizontalAlignment = HorizontalAlignment.Right;
-            tb.VerticalAlignment = VerticalAlignment.Top;
-            tb.Margin = new Thickness(40, 0,40,0);
+            TextBlock dateTB = new TextBlock();
+            dateTB.Text =Languages.lang_rg.reportDate+ (string.Format(" {0:dd.MM.yyyy HH:mm}", DateTime.Now));
+            dateTB.HorizontalAlignment = HorizontalAlignment.Right;
+            dateTB.VerticalAlignment = VerticalAlignment.Top;
+            dateTB.Margin = new Thickness(40, 0,40,0);
 
             TextBlock birdDate = new TextBlock();
             birdDate.Text = Languages.lang_rg.reportBirdDate + string.Format(" {0:dd.MM.yyyy}", dataContainer.CurentPatient.DataUrodzenia);
@@ -83,12 +83,12 @@ namespace ReportGenerator.Views
             birdDate.Margin = new Thickness(0, 60, 0,0);
             birdDate.FontSize = 12;
 
-            TextBlock tb2 = new TextBlock();
-            tb2.Text =Languages.lang_rg.reportInterval + (string.Format(" {0:dd.MM.yyyy} - {1:dd.MM.yyyy}", dataContainer.FromDate, dataContainer.ToDate));
-            tb2.HorizontalAlignment = HorizontalAlignment.Left;
-            tb2.VerticalAlignment = VerticalAlignment.Top;
-            tb2.Margin = new Thickness(0, 80, 0,0);
-            tb2.FontSize = 12;          
+            TextBlock intervalTB = new TextBlock();
+            intervalTB.Text =Languages.lang_rg.reportInterval + (string.Format(" {0:dd.MM.yyyy} - {1:dd.MM.yyyy}", dataContainer.FromDate, dataContainer.ToDate));
+            intervalTB.HorizontalAlignment = HorizontalAlignment.Left;
+            intervalTB.VerticalAlignment = VerticalAlignment.Top;
+            intervalTB.Margin = new Thickness(0, 80, 0,0);
+            intervalTB.FontSize = 12;          
 
             TextBlock nameTB = new TextBlock();
             nameTB.Text = string.Format("{0} {1}", dataContainer.CurentPatient.Imie, dataContainer.CurentPatient.Nazwisko);
@@ -99,9 +99,9 @@ namespace ReportGenerator.Views
             nameTB.FontWeight = FontWeights.Bold;
 
             grid.Children.Add(im);
-            grid.Children.Add(tb);
+            grid.Children.Add(dateTB);
             grid.Children.Add(birdDate);
-            grid.Children.Add(tb2);
+            grid.Children.Add(intervalTB);
             grid.Children.Add(nameTB);
             #endregion
 
@@ -113,10 +113,10 @@ namespace ReportGenerator.Views
             }
 
             int count = dane.Count();
-            int counter1 = 0;
+            int measurementIndex = 0;
 
             #region stronaTabelki
-            int counter2 = 0;
+            int pageNumber = 0;
             bool pomoc = true;
             int wynik = 0;
             bool parzystosc = true;
@@ -143,7 +143,7 @@ namespace ReportGenerator.Views
                 tabelaPage.Height = 960;
                 tabelaPage.Margin = new Thickness(40);
 
-                counter2++;
+                pageNumber++;
                 
                 //TextBlock górny opis:
                 TextBlock tbimientialog = new TextBlock();
@@ -160,15 +160,15 @@ namespace ReportGenerator.Views
                 tbdatatabldialog.VerticalAlignment = VerticalAlignment.Top;
                 tbdatatabldialog.Margin = new Thickness(0, 0, 60, 0);
 
-                TextBlock path = new TextBlock();
-                path.Text = Languages.lang_rg.page +(string.Format(" {0}/{1}",counter2,strony));
-                path.HorizontalAlignment = HorizontalAlignment.Center;
-                path.VerticalAlignment = VerticalAlignment.Bottom;
-                path.Margin = new Thickness(0, -30, 0, 0);
-                tabelaPage.Children.Add(path);
+                TextBlock pageTB = new TextBlock();
+                pageTB.Text = Languages.lang_rg.page +(string.Format(" {0}/{1}",pageNumber,strony));
+                pageTB.HorizontalAlignment = HorizontalAlignment.Center;
+                pageTB.VerticalAlignment = VerticalAlignment.Bottom;
+                pageTB.Margin = new Thickness(0, -30, 0, 0);
+                tabelaPage.Children.Add(pageTB);
 
 
-                if (counter2 == 1)
+                if (pageNumber == 1)
                 {
                     TextBlock chartTitle = CreateChartTitleTextBlock(Languages.lang_rg.tableTitle);
                     chartTitle.Margin= new Thickness(0, 190, 0, 0); 
@@ -186,22 +186,22 @@ namespace ReportGenerator.Views
 
                 //DODANIE 2 GRIDOW TABELARYCZNYCH
                 Grid grid1 = new Grid();
-                grid1.Width = 3 * 120;
+                grid1.Width = 3 * szerokosc;
                 grid1.HorizontalAlignment = HorizontalAlignment.Left;
                 grid1.VerticalAlignment = VerticalAlignment.Top;
-                if(counter2==1) grid1.Margin = new Thickness(0, 220, 0, 0);
+                if(pageNumber==1) grid1.Margin = new Thickness(0, 220, 0, 0);
                 else grid1.Margin = new Thickness(0, 30, 0, 0);
 
                 Grid grid2 = new Grid();
-                grid2.Width = 3 * 120;
+                grid2.Width = 3 * szerokosc;
                 grid2.HorizontalAlignment = HorizontalAlignment.Left;
                 grid2.VerticalAlignment = VerticalAlignment.Top;
 
-                if (counter2 == 1) grid2.Margin = new Thickness(3*120, 220, 0, 0);
-                else                grid2.Margin = new Thickness(3*120, 30, 0, 0);
+                if (pageNumber == 1) grid2.Margin = new Thickness(3*szerokosc, 220, 0, 0);
+                else                grid2.Margin = new Thickness(3*szerokosc, 30, 0, 0);
 
                 //GRID1
-                if (counter1 < count)
+                if (measurementIndex < count)
                 {
                     Label lbData = CreataTitleTableLabel(Languages.lang_rg.headerDate, 0);
                     Label lbHour = CreataTitleTableLabel(Languages.lang_rg.headerHour, szerokosc - 2);
@@ -213,20 +213,20 @@ namespace ReportGenerator.Views
                     string data = null;
                     int lastIndex = 0;
                     int komurkiWBloku = 0;
-                    wynik = counter1 + liczbaKomurekWBloku;
-                    while (counter1 < wynik)
+                    wynik = measurementIndex + liczbaKomurekWBloku;
+                    while (measurementIndex < wynik)
                     {
-                        Label lbHourWartosc = CreateDataTableLabel(string.Format("{0:HH:mm}", dane[counter1].MeasurementDate), szerokosc - 2, naglowekWysokosc + (lastIndex * komurkaWysokosc), komurkaWysokosc, parzystosc);
-                        Label lbWartProbki = CreateDataTableLabel(dane[counter1].Value.ToString(), (2 * szerokosc) - 3, naglowekWysokosc + (lastIndex * komurkaWysokosc), komurkaWysokosc, parzystosc);
+                        Label lbHourWartosc = CreateDataTableLabel(string.Format("{0:HH:mm}", dane[measurementIndex].MeasurementDate), szerokosc - 2, naglowekWysokosc + (lastIndex * komurkaWysokosc), komurkaWysokosc, parzystosc);
+                        Label lbWartProbki = CreateDataTableLabel(dane[measurementIndex].Value.ToString(), (2 * szerokosc) - 3, naglowekWysokosc + (lastIndex * komurkaWysokosc), komurkaWysokosc, parzystosc);
                         grid1.Children.Add(lbHourWartosc);
                         grid1.Children.Add(lbWartProbki);
 
-                        DateTime current = dane[counter1].MeasurementDate;
-                        DateTime next = counter1 == count - 1 ? new DateTime(1, 1, 1) : dane[counter1 + 1].MeasurementDate;
+                        DateTime current = dane[measurementIndex].MeasurementDate;
+                        DateTime next = measurementIndex == count - 1 ? new DateTime(1, 1, 1) : dane[measurementIndex + 1].MeasurementDate;
 
 
                         komurkiWBloku++;
-                        if (current.Date != next.Date || (counter1 == wynik - 1))
+                        if (current.Date != next.Date || (measurementIndex == wynik - 1))
                         {
                             //dodawanie pustych komurek na koniec bloków (dat):
                             if (komurkiWBloku == 1)
@@ -240,23 +240,23 @@ namespace ReportGenerator.Views
                                 wynik--;
                             }
 
-                            data = string.Format("{0:dd.MM.yyyy\ndddd}", dane[counter1].MeasurementDate);
+                            data = string.Format("{0:dd.MM.yyyy\ndddd}", dane[measurementIndex].MeasurementDate);
                             Label lbDate = CreateDataTableLabel(data, 0, naglowekWysokosc + (lastIndex * komurkaWysokosc) - (komurkiWBloku - 1) * komurkaWysokosc, komurkaWysokosc * komurkiWBloku, parzystosc);
                             grid1.Children.Add(lbDate);
                             komurkiWBloku = 0;
                             parzystosc = !parzystosc;
 
                         }
-                        counter1++;
+                        measurementIndex++;
                         lastIndex = lastIndex + 1;
-                        if (counter1 == count)
+                        if (measurementIndex == count)
                         {
                             break;
                         }
                     }
                 }
                 //GRID2
-                if (counter1 < count)
+                if (measurementIndex < count)
                 {
                     Label lbData = CreataTitleTableLabel(Languages.lang_rg.headerDate, 0);
                     Label lbHour = CreataTitleTableLabel(Languages.lang_rg.headerHour, szerokosc - 2);
@@ -268,18 +268,18 @@ namespace ReportGenerator.Views
                     string data = null;
                     int lastIndex = 0;
                     int komurkiWBloku = 0;
-                    wynik = counter1 + liczbaKomurekWBloku;
-                    for(int i=counter1; i < wynik; i++)
+                    wynik = measurementIndex + liczbaKomurekWBloku;
+                    for(int i=measurementIndex; i < wynik; i++)
                     {
-                        Label lbHourWartosc = CreateDataTableLabel(string.Format("{0:HH:mm}", dane[counter1].MeasurementDate), szerokosc-2, naglowekWysokosc + (lastIndex * komurkaWysokosc), komurkaWysokosc, parzystosc);
-                        Label lbWartProbki = CreateDataTableLabel(dane[counter1].Value.ToString(), (2 * szerokosc) - 3, naglowekWysokosc + (lastIndex * komurkaWysokosc), komurkaWysokosc, parzystosc);
+                        Label lbHourWartosc = CreateDataTableLabel(string.Format("{0:HH:mm}", dane[measurementIndex].MeasurementDate), szerokosc-2, naglowekWysokosc + (lastIndex * komurkaWysokosc), komurkaWysokosc, parzystosc);
+                        Label lbWartProbki = CreateDataTableLabel(dane[measurementIndex].Value.ToString(), (2 * szerokosc) - 3, naglowekWysokosc + (lastIndex * komurkaWysokosc), komurkaWysokosc, parzystosc);
                         grid2.Children.Add(lbHourWartosc);
                         grid2.Children.Add(lbWartProbki);
 
-                        DateTime current = dane[counter1].MeasurementDate;
-                        DateTime next = counter1 == count - 1 ? new DateTime(1, 1, 1) : dane[counter1 + 1].MeasurementDate;
+                        DateTime current = dane[measurementIndex].MeasurementDate;
+                        DateTime next = measurementIndex == count - 1 ? new DateTime(1, 1, 1) : dane[measurementIndex + 1].MeasurementDate;
                         komurkiWBloku++;
-                        if (current.Date != next.Date||(counter1==wynik-1))
+                        if (current.Date != next.Date||(measurementIndex==wynik-1))
                         {
                             //dodawanie pustych komurek na koniec bloków (dat):
                             if (komurkiWBloku == 1)
@@ -293,23 +293,23 @@ namespace ReportGenerator.Views
                                 wynik--;
                             }
 
-                            data = string.Format("{0:dd.MM.yyyy\ndddd}", dane[counter1].MeasurementDate);
+                            data = string.Format("{0:dd.MM.yyyy\ndddd}", dane[measurementIndex].MeasurementDate);
                             Label lbDate = CreateDataTableLabel(data, 0, naglowekWysokosc + (lastIndex * komurkaWysokosc)-(komurkiWBloku-1)*komurkaWysokosc, komurkaWysokosc * komurkiWBloku, parzystosc);
                             grid2.Children.Add(lbDate);
                             komurkiWBloku = 0;
                             parzystosc = !parzystosc;
 
                         }
-                        counter1++;
+                        measurementIndex++;
                         lastIndex = lastIndex + 1;
-                        if (counter1 == count)
+                        if (measurementIndex == count)
                         {
                             break;
                         }
                     }
                 }
 
-                if (counter1 >= count)
+                if (measurementIndex >= count)
                     pomoc = false;
 
                 tabelaPage.Children.Add(grid1);

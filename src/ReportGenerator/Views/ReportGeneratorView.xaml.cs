@@ -348,20 +348,20 @@ namespace ReportGenerator.Views
                     dataList.Add(gd);
                 }
 
-                int model = dataList.Count();
+                int count = dataList.Count();
                 int counter = 0;
-                int i = 1;
+                int pageNumber = 1;
                 bool isWork = true;
                 int iter = 0;
                 bool parity = true;
-                int pageCount = 2+((model - 36) / 56);
+                int pageCount = 2+((count - 36) / 56);
                 if (pageCount == 2)
                 {
-                    if (model > pageCount * 18) pageCount++;
+                    if (count > pageCount * 18) pageCount++;
                 }
                 else if (pageCount > 2)
                 {
-                    if (model > 36 + (pageCount - 2) * 56) pageCount++;
+                    if (count > 36 + (pageCount - 2) * 56) pageCount++;
                 }
                 while (isWork)
                 {
@@ -372,7 +372,7 @@ namespace ReportGenerator.Views
                     reportDataGrid.VerticalAlignment = System.Windows.VerticalAlignment.Top;
                     reportDataGrid.Height = 960;
                     reportDataGrid.Margin = new Thickness(40, 40, 40, 40);
-                    i++;
+                    pageNumber++;
 
                     TextBlock patientDataTextBlock = new TextBlock();
                     patientDataTextBlock.Text = String.Format("{0} {1}", dataContainer.CurentPatient.Imie, dataContainer.CurentPatient.Nazwisko);
@@ -390,7 +390,7 @@ namespace ReportGenerator.Views
 
 
                     TextBlock pageDataTextBlock = new TextBlock();
-                    pageDataTextBlock.Text = Languages.lang_rg.page+String.Format(" {0}/{1}",i, pageCount);
+                    pageDataTextBlock.Text = Languages.lang_rg.page+String.Format(" {0}/{1}",pageNumber, pageCount);
                     pageDataTextBlock.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
                     pageDataTextBlock.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
                     pageDataTextBlock.Margin = new Thickness(0, -30, 0, 0);
@@ -400,7 +400,7 @@ namespace ReportGenerator.Views
                     reportDataGrid.Children.Add(dateDataTextBlock);
                
 
-                    if (i == 2)
+                    if (pageNumber == 2)
                     {
 
                         TextBlock tableHeaderData = CreateChartTitleTextBlock(Languages.lang_rg.tableTitle);
@@ -418,7 +418,7 @@ namespace ReportGenerator.Views
                     leftValueGrid.Width = 360;
                     leftValueGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     leftValueGrid.VerticalAlignment = System.Windows.VerticalAlignment.Top;
-                    if (i == 2)
+                    if (pageNumber == 2)
                         leftValueGrid.Margin = new Thickness(0, 340, 0, 0);
                     else
                         leftValueGrid.Margin = new Thickness(0, 30, 0, 0);
@@ -427,13 +427,13 @@ namespace ReportGenerator.Views
                     rightValueGrid.Width = 360;
                     rightValueGrid.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                     rightValueGrid.VerticalAlignment = System.Windows.VerticalAlignment.Top;
-                    if (i == 2)
+                    if (pageNumber == 2)
                         rightValueGrid.Margin = new Thickness(360, 340, 0, 0);
                     else
                         rightValueGrid.Margin = new Thickness(360, 30, 0, 0);
 
 
-                    if (counter <= model)
+                    if (counter <= count)
                     { 
                         Label leftDateLabel = CreataTitleTableLabel(Languages.lang_rg.headerDate, 0);
                         Label leftHourLabel = CreataTitleTableLabel(Languages.lang_rg.headerHour, szerokosc - 2);
@@ -459,12 +459,12 @@ namespace ReportGenerator.Views
                                 leftValueGrid.Children.Add(leftValueOfRowLabel);
 
 
-                                DateTime data1 = dataList[counter].MeasurementDate;
-                                DateTime data2 = (counter == model - 1) ? new DateTime(1, 1, 1) : dataList[counter+1].MeasurementDate;
+                                DateTime current = dataList[counter].MeasurementDate;
+                                DateTime next = (counter == count - 1) ? new DateTime(1, 1, 1) : dataList[counter+1].MeasurementDate;
 
                                 dataCounter++;
 
-                                if (data1.Date != data2.Date||counter==iter-1)
+                                if (current.Date != next.Date||counter==iter-1)
                                 {
                                     if (dataCounter == 1)
                                     {
@@ -489,13 +489,13 @@ namespace ReportGenerator.Views
                                 }
                                 counter++;
                                 pomiarCounter++;
-                                if (counter == model)
+                                if (counter == count)
                                     break;
                             }
 
                     }
 
-                    if (counter < model)
+                    if (counter < count)
                     {
 
                         Label leftDateLabel = CreataTitleTableLabel(Languages.lang_rg.headerDate, 0);
@@ -523,12 +523,12 @@ namespace ReportGenerator.Views
                             rightValueGrid.Children.Add(leftValueOfRowLabel);
 
 
-                            DateTime data1 = dataList[counter].MeasurementDate;
-                            DateTime data2 = (counter == model - 1) ? new DateTime(1, 1, 1) : dataList[counter + 1].MeasurementDate;
+                            DateTime current = dataList[counter].MeasurementDate;
+                            DateTime next = (counter == count - 1) ? new DateTime(1, 1, 1) : dataList[counter + 1].MeasurementDate;
 
                             dataCounter++;
 
-                            if (data1.Date != data2.Date || counter == iter - 1)
+                            if (current.Date != next.Date || counter == iter - 1)
                             {
                                 if (dataCounter == 1)
                                 {
@@ -553,12 +553,12 @@ namespace ReportGenerator.Views
                             }
                             counter++;
                             pomiarCounter++;
-                            if (counter == model)
+                            if (counter == count)
                                 break;
                         }
                     }
 
-                    if (counter >= model)
+                    if (counter >= count)
                         isWork = false;
 
                     reportDataGrid.Children.Add(leftValueGrid);
