@@ -10,17 +10,17 @@ namespace ItemParient.Converters
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             if (value == null)
-                return (object) null;
-            return (object)((DateTime)value).ToString("dd.MM.yyyy");
+                return null;
+            return ((DateTime)value).ToString("dd.MM.yyyy");
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
             if (value == null)
-                return (object) null;
+                return null;
             try
             {
-                return (object)new DateTime(int.Parse(value.ToString().Substring(6, 4)), int.Parse(value.ToString().Substring(3, 2)), int.Parse(value.ToString().Substring(0, 2)));
+                return new DateTime(int.Parse(value.ToString().Substring(6, 4)), int.Parse(value.ToString().Substring(3, 2)), int.Parse(value.ToString().Substring(0, 2)));
             }
             catch (Exception)
             {

@@ -10,7 +10,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Linq;
-using System.Linq.Expressions;
 using System.Text.RegularExpressions;
 using System.Windows.Input;
 
@@ -86,7 +85,7 @@ namespace ItemParient.ViewModels
             set
             {
                 this._title = value;
-                OnPropertyChanged<string>((Expression<Func<string>>)(() => this.Title));
+                OnPropertyChanged<string>(() => this.Title);
             }
         }
 
@@ -100,7 +99,7 @@ namespace ItemParient.ViewModels
             {
                 this._imie = string.IsNullOrEmpty(value) ? value : value[0].ToString().ToUpper() + value.Substring(1);
                 this.ImieValidation = !string.IsNullOrEmpty(value);
-                OnPropertyChanged<string>((Expression<Func<string>>)(() => this.Imie));
+                OnPropertyChanged<string>(() => this.Imie);
             }
         }
 
@@ -114,7 +113,7 @@ namespace ItemParient.ViewModels
             {
                 this._nazwisko = string.IsNullOrEmpty(value) ? value : value[0].ToString().ToUpper() + value.Substring(1);
                 this.NazwiskoValidation = !string.IsNullOrEmpty(value);
-                OnPropertyChanged<string>((Expression<Func<string>>)(() => this.Nazwisko));
+                OnPropertyChanged<string>(() => this.Nazwisko);
             }
         }
 
@@ -128,7 +127,7 @@ namespace ItemParient.ViewModels
             {
                 this._dataUrodzenia = value;
                 this.DataUrodzeniaValidation = true;
-                OnPropertyChanged<DateTime>((Expression<Func<DateTime>>)(() => this.DataUrodzenia));
+                OnPropertyChanged<DateTime>(() => this.DataUrodzenia);
             }
         }
 
@@ -141,7 +140,7 @@ namespace ItemParient.ViewModels
             set
             {
                 this._dataUrodzeniaText = value;
-                OnPropertyChanged<string>((Expression<Func<string>>)(() => this.DataUrodzeniaText));
+                OnPropertyChanged<string>(() => this.DataUrodzeniaText);
             }
         }
 
@@ -154,7 +153,7 @@ namespace ItemParient.ViewModels
             set
             {
                 this._kobieta = value;
-                OnPropertyChanged<bool>((Expression<Func<bool>>)(() => this.Kobieta));
+                OnPropertyChanged<bool>(() => this.Kobieta);
             }
         }
 
@@ -178,8 +177,8 @@ namespace ItemParient.ViewModels
             }
             set
             {
-                long num;
-                if (value.Length != 11 || !long.TryParse(value, out num))
+                long peselNumber;
+                if (value.Length != 11 || !long.TryParse(value, out peselNumber))
                 {
                     this.PeselValidation = false;
                 }
@@ -188,7 +187,7 @@ namespace ItemParient.ViewModels
                     this.PeselValidation = true;
                 }
                 this._pesel = value;
-                OnPropertyChanged<string>((Expression<Func<string>>)(() => this.Pesel));
+                OnPropertyChanged<string>(() => this.Pesel);
             }
         }
 
@@ -201,7 +200,7 @@ namespace ItemParient.ViewModels
             set
             {
                 this._adres = value;
-                OnPropertyChanged<string>((Expression<Func<string>>)(() => this.Adres));
+                OnPropertyChanged<string>(() => this.Adres);
             }
         }
 
@@ -214,7 +213,7 @@ namespace ItemParient.ViewModels
             set
             {
                 this._telefon = value;
-                OnPropertyChanged<string>((Expression<Func<string>>)(() => this.Telefon));
+                OnPropertyChanged<string>(() => this.Telefon);
             }
         }
 
@@ -228,7 +227,7 @@ namespace ItemParient.ViewModels
             {
                 this._email = value;
                 this.EmailValidation = this.emailValidate(value);
-                OnPropertyChanged<string>((Expression<Func<string>>)(() => this.Email));
+                OnPropertyChanged<string>(() => this.Email);
             }
         }
 
@@ -236,16 +235,16 @@ namespace ItemParient.ViewModels
         {
             get
             {
-                return ((IEnumerable<string>)((from k in (IEnumerable<KeyValuePair<DiabetesType, string>>)this.model.DiebeseTypeDictionary
+                return (from k in this.model.DiebeseTypeDictionary
                                                                                                  where k.Key == this._typCukrzycy
-                                                                                                 select k).Select<KeyValuePair<DiabetesType, string>, string>((v => v.Value)))).SingleOrDefault<string>();
+                                                                                                 select k).Select<KeyValuePair<DiabetesType, string>, string>((v => v.Value)).SingleOrDefault<string>();
             }
             set
             {
-                this._typCukrzycy = ((IEnumerable<DiabetesType>)((from v in (IEnumerable<KeyValuePair<DiabetesType, string>>)this.model.DiebeseTypeDictionary
+                this._typCukrzycy = (from v in this.model.DiebeseTypeDictionary
                                                                                                                    where v.Value == value
-                                                                                                                   select v).Select<KeyValuePair<DiabetesType, string>, DiabetesType>((k => k.Key)))).SingleOrDefault<DiabetesType>();
-                OnPropertyChanged<string>((Expression<Func<string>>)(() => this.TypCukrzycy));
+                                                                                                                   select v).Select<KeyValuePair<DiabetesType, string>, DiabetesType>((k => k.Key)).SingleOrDefault<DiabetesType>();
+                OnPropertyChanged<string>(() => this.TypCukrzycy);
             }
         }
 
@@ -262,7 +261,7 @@ namespace ItemParient.ViewModels
                 if (int.TryParse(value, out result) && result >= 1 && result <= 9999)
                 {
                     this._rokZdiagnozowania = new DateTime(result, 1, 1);
-                    OnPropertyChanged<string>((Expression<Func<string>>)(() => this.RokZdiagnozowania));
+                    OnPropertyChanged<string>(() => this.RokZdiagnozowania);
                     if (value.ToString().Length < 5)
                         this.RokZdiagnozowaniaValidation = true;
                 }
@@ -278,7 +277,7 @@ namespace ItemParient.ViewModels
             set
             {
                 this._glukozaDolny = value;
-                OnPropertyChanged<int>((Expression<Func<int>>)(() => this.GlukozaDolny));
+                OnPropertyChanged<int>(() => this.GlukozaDolny);
             }
         }
 
@@ -291,7 +290,7 @@ namespace ItemParient.ViewModels
             set
             {
                 this._glukozaGorny = value;
-                OnPropertyChanged<int>((Expression<Func<int>>)(() => this.GlukozaGorny));
+                OnPropertyChanged<int>(() => this.GlukozaGorny);
             }
         }
 
@@ -382,7 +381,7 @@ namespace ItemParient.ViewModels
             set
             {
                 this._peselBorderColor = value;
-                OnPropertyChanged<string>((Expression<Func<string>>)(() => this.PeselBorderColor));
+                OnPropertyChanged<string>(() => this.PeselBorderColor);
             }
         }
 
@@ -395,7 +394,7 @@ namespace ItemParient.ViewModels
             set
             {
                 this._imieBorderColor = value;
-                OnPropertyChanged<string>((Expression<Func<string>>)(() => this.ImieBorderColor));
+                OnPropertyChanged<string>(() => this.ImieBorderColor);
             }
         }
 
@@ -408,7 +407,7 @@ namespace ItemParient.ViewModels
             set
             {
                 this._nazwiskoBorderColor = value;
-                OnPropertyChanged<string>((Expression<Func<string>>)(() => this.NazwiskoBorderColor));
+                OnPropertyChanged<string>(() => this.NazwiskoBorderColor);
             }
         }
 
@@ -421,7 +420,7 @@ namespace ItemParient.ViewModels
             set
             {
                 this._dataUrodzeniaBorderColor = value;
-                OnPropertyChanged<string>((Expression<Func<string>>)(() => this.DataUrodzeniaBorderColor));
+                OnPropertyChanged<string>(() => this.DataUrodzeniaBorderColor);
             }
         }
 
@@ -434,7 +433,7 @@ namespace ItemParient.ViewModels
             set
             {
                 this._rokZdiagnozowaniaBorderColor = value;
-                OnPropertyChanged<string>((Expression<Func<string>>)(() => this.RokZdiagnozowaniaBorderColor));
+                OnPropertyChanged<string>(() => this.RokZdiagnozowaniaBorderColor);
             }
         }
 
@@ -447,7 +446,7 @@ namespace ItemParient.ViewModels
             set
             {
                 this._emailBordrColor = value;
-                OnPropertyChanged<string>((Expression<Func<string>>)(() => this.EmailBorderColor));
+                OnPropertyChanged<string>(() => this.EmailBorderColor);
             }
         }
 
@@ -455,7 +454,7 @@ namespace ItemParient.ViewModels
         {
             get
             {
-                return (ICommand)new BaseCommand(new Action(this.next), (Func<bool>)null);
+                return new BaseCommand(new Action(this.next), null);
             }
         }
 
@@ -474,39 +473,33 @@ namespace ItemParient.ViewModels
                 this.model.SetTempPatient(this.id, this._imie, this._nazwisko, this._dataUrodzenia, this._kobieta, this._pesel, this._adres, this._telefon, this._email, this._typCukrzycy, this._rokZdiagnozowania, this._glukozaDolny, this._glukozaGorny, this._pierwszaWizyta, this._ostatniaWizyta);
                 if (this.source == SourceInduction.NewButton)
                 {
-                    string str = "SummaryView?id=" + this.id.ToString() + "&source=" + SourceInduction.NewButton.ToString() + "&mode=" + this.mode.ToString();
-                    this.regionManager.RequestNavigate("NewPatientRegion", new Uri(str, UriKind.Relative));
+                    this.regionManager.RequestNavigate("NewPatientRegion", new Uri("SummaryView?id=" + this.id.ToString() + "&source=" + SourceInduction.NewButton.ToString() + "&mode=" + this.mode.ToString(), UriKind.Relative));
                 }
                 if (this.source == SourceInduction.Summary)
                 {
                     if (this.id == 0)
                     {
-                        string str = "SummaryView?id=" + this.id.ToString() + "&source=" + SourceInduction.NewButton.ToString() + "&mode=" + this.mode.ToString();
-                        this.regionManager.RequestNavigate("NewPatientRegion", new Uri(str, UriKind.Relative));
+                        this.regionManager.RequestNavigate("NewPatientRegion", new Uri("SummaryView?id=" + this.id.ToString() + "&source=" + SourceInduction.NewButton.ToString() + "&mode=" + this.mode.ToString(), UriKind.Relative));
                     }
                     else
                     {
                         if (this.mode == ContextMode.New)
                         {
-                            string str = "SummaryView?id=" + this.id.ToString() + "&source=" + SourceInduction.NewButton.ToString() + "&mode=" + this.mode.ToString();
-                            this.regionManager.RequestNavigate("NewPatientRegion", new Uri(str, UriKind.Relative));
+                            this.regionManager.RequestNavigate("NewPatientRegion", new Uri("SummaryView?id=" + this.id.ToString() + "&source=" + SourceInduction.NewButton.ToString() + "&mode=" + this.mode.ToString(), UriKind.Relative));
                         }
                         if (this.mode == ContextMode.Edit)
                         {
-                            string str = "SummaryView?id=" + this.id.ToString() + "&source=" + SourceInduction.EditButton.ToString() + "&mode=" + this.mode.ToString();
-                            this.regionManager.RequestNavigate("DataPatientEditView", new Uri(str, UriKind.Relative));
+                            this.regionManager.RequestNavigate("DataPatientEditView", new Uri("SummaryView?id=" + this.id.ToString() + "&source=" + SourceInduction.EditButton.ToString() + "&mode=" + this.mode.ToString(), UriKind.Relative));
                         }
                     }
                 }
                 if (this.source == SourceInduction.List)
                 {
-                    string str = "SummaryView?id=" + this.id.ToString() + "&source=" + SourceInduction.List.ToString() + "&mode=" + this.mode.ToString();
-                    this.regionManager.RequestNavigate("NewPatientRegion", new Uri(str, UriKind.Relative));
+                    this.regionManager.RequestNavigate("NewPatientRegion", new Uri("SummaryView?id=" + this.id.ToString() + "&source=" + SourceInduction.List.ToString() + "&mode=" + this.mode.ToString(), UriKind.Relative));
                 }
                 if (this.source != SourceInduction.EditButton)
                     return;
-                string str1 = "SummaryView?id=" + this.id.ToString() + "&source=" + SourceInduction.EditButton.ToString() + "&mode=" + this.mode.ToString();
-                this.regionManager.RequestNavigate("EditPatientRegion", new Uri(str1, UriKind.Relative));
+                this.regionManager.RequestNavigate("EditPatientRegion", new Uri("SummaryView?id=" + this.id.ToString() + "&source=" + SourceInduction.EditButton.ToString() + "&mode=" + this.mode.ToString(), UriKind.Relative));
             }
         }
 
@@ -553,7 +546,7 @@ namespace ItemParient.ViewModels
         private void diebetesListUpdate()
         {
             this.DiebetesList = new ObservableCollection<string>();
-            foreach (KeyValuePair<DiabetesType, string> keyValuePair in (IEnumerable<KeyValuePair<DiabetesType, string>>)this.model.DiebeseTypeDictionary)
+            foreach (KeyValuePair<DiabetesType, string> keyValuePair in this.model.DiebeseTypeDictionary)
                 this.DiebetesList.Add(keyValuePair.Value);
         }
 
@@ -614,16 +607,16 @@ namespace ItemParient.ViewModels
         private string domainMapper(Match match)
         {
             IdnMapping idnMapping = new IdnMapping();
-            string str = match.Groups[2].Value;
+            string domainName = match.Groups[2].Value;
             try
             {
-                str = idnMapping.GetAscii(str);
+                domainName = idnMapping.GetAscii(domainName);
             }
             catch (ArgumentException)
             {
                 this.EmailValidation = true;
             }
-            return match.Groups[1].Value + str;
+            return match.Groups[1].Value + domainName;
         }
 
         public bool IsNavigationTarget(NavigationContext navigationContext)
@@ -638,9 +631,9 @@ namespace ItemParient.ViewModels
         public void OnNavigatedTo(NavigationContext navigationContext)
         {
             this.id = Convert.ToInt32(navigationContext.Parameters["id"]);
-            string str1 = navigationContext.Parameters["source"];
-            string str2 = navigationContext.Parameters["mode"];
-            switch (str1)
+            string source = navigationContext.Parameters["source"];
+            string mode = navigationContext.Parameters["mode"];
+            switch (source)
             {
                 case "List":
                     this.source = SourceInduction.List;
@@ -658,7 +651,7 @@ namespace ItemParient.ViewModels
                     this.loadTempPatient();
                     break;
             }
-            switch (str2)
+            switch (mode)
             {
                 case "New":
                     this.mode = ContextMode.New;
