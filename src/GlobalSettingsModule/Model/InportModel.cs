@@ -38,7 +38,7 @@ namespace GlobalSettingsModule.Model
 
         public bool InportChangedPatients(List<ItemPatientExpInp> patientsList)
         {
-            bool r = false;
+            bool result = false;
 
             try
             {
@@ -63,16 +63,16 @@ namespace GlobalSettingsModule.Model
 
                 }
 
-                r = true;
+                result = true;
 
             }
             catch (Exception exc)
             {
-                r = false;
+                result = false;
                 throw exc;
             }
 
-            return r;          
+            return result;          
         }
     }
 }

@@ -136,7 +136,7 @@ namespace GlucometrConnection.Business
 
         public void EncodingData()
         {
-            string data = RespondData, item;
+            string data = RespondData, dataLength;
             bool IsEnd = false;
             GlucoseDataList = new List<GlucoseData>();
             int Counter = 0;
@@ -146,12 +146,12 @@ namespace GlucometrConnection.Business
                 if (data.StartsWith(string.Format("{0}V", (char)02), StringComparison.Ordinal))
                 {
                     data = data.TrimStart(new char[] { (char)02, 'V' });
-                    item = data.Substring(0, 3);
+                    dataLength = data.Substring(0, 3);
                     data = data.Remove(0, 3);
                     data.Substring(0, 1);
 
                     data = data.Remove(0, 1);
-                    for (int i = 0; i < Convert.ToInt32(item) / 13; i++)
+                    for (int i = 0; i < Convert.ToInt32(dataLength) / 13; i++)
                     {
                         GlucoseDataList.Add(StringToGlucoseData(data.Substring(0, 13), Counter));
                         data = data.Remove(0, 13);
@@ -189,8 +189,8 @@ namespace GlucometrConnection.Business
 
             for (int j = 0; j < data.Length; j++)
             {
-                char a = data[j];
-                resutl ^= a;
+                char character = data[j];
+                resutl ^= character;
             }
             return resutl;
         }

@@ -11,7 +11,7 @@ namespace Glukometr.ViewModel
 {
     class ShellViewModel : BaseViewModel,ISelectedViewObservaber
     {
-           ISelectedViewObservable selectedViewObservaber;
+           ISelectedViewObservable selectedViewObservable;
         public enum ViewModeDefinition 
         {
             ListView,
@@ -103,8 +103,8 @@ namespace Glukometr.ViewModel
             regionManager = ServiceLocator.Current.GetInstance<IRegionManager>();
             dataContainer = ServiceLocator.Current.GetInstance<IDataContainer>();
             intevalChangeObservable = (ITimeIntervalObservable)dataContainer;
-            this.selectedViewObservaber = ServiceLocator.Current.GetInstance<ISelectedViewObservable>();
-            this.selectedViewObservaber.AddObservableSelectedView(this);
+            this.selectedViewObservable = ServiceLocator.Current.GetInstance<ISelectedViewObservable>();
+            this.selectedViewObservable.AddObservableSelectedView(this);
             this.startSettingsResultsObservable = ServiceLocator.Current.GetInstance<IStartedSettingsObservable>();
 
             Initialize();
@@ -151,13 +151,13 @@ namespace Glukometr.ViewModel
                     break;
                 case ViewsDefinition.NewPatientView:
                     regionManager.RequestNavigate("NewPatientRegion", new Uri("NewPatientView", UriKind.Relative));
-                    string split = "ItemParientView?id=0&source=NewButton&mode=New";
-                    regionManager.RequestNavigate("NewPatientPartView", new Uri(split, UriKind.Relative));
+                    string newPatientTarget = "ItemParientView?id=0&source=NewButton&mode=New";
+                    regionManager.RequestNavigate("NewPatientPartView", new Uri(newPatientTarget, UriKind.Relative));
                     break;
                 case ViewsDefinition.EditPatientView:
                     regionManager.RequestNavigate("EditPatientRegion", new Uri("EditPatientView", UriKind.Relative));
-                    string split2 = "ItemParientView?id=" + this.dataContainer.CurentPatient.IdPatient + "&source=EditButton&mode=Edit";
-                    regionManager.RequestNavigate("DataPatientEditView", new Uri(split2, UriKind.Relative));
+                    string editPatientTarget = "ItemParientView?id=" + this.dataContainer.CurentPatient.IdPatient + "&source=EditButton&mode=Edit";
+                    regionManager.RequestNavigate("DataPatientEditView", new Uri(editPatientTarget, UriKind.Relative));
                     regionManager.RequestNavigate("IntervalsPatientEditView", new Uri("IntervalsPatientView", UriKind.Relative));
                     break;
                 case ViewsDefinition.DownloadDataView:
@@ -179,7 +179,7 @@ namespace Glukometr.ViewModel
 
         public void UpdateSelectionView()
         {
-            this.TabSelected = selectedViewObservaber.SelectedView;
+            this.TabSelected = selectedViewObservable.SelectedView;
         }
     }
 }
