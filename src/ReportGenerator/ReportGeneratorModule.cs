@@ -24,7 +24,7 @@ using Path = System.Windows.Shapes.Path;
 namespace ReportGenerator
 {
     /// <summary>
-    /// Struktura definiuj¹ca pojedynczy zestaw danych glikemii
+    /// Struktura definiująca pojedynczy zestaw danych glikemii
     /// </summary>
     struct GlucoseDataRaportTable
     {
@@ -35,7 +35,7 @@ namespace ReportGenerator
     }
 
     /// <summary>
-    /// Struktura zawieraj¹ca pojedyncze pornowanie wyników
+    /// Struktura zawierająca pojedyncze pornowanie wyników
     /// </summary>
     class PeriodsGlucoseRaportTable
     {
@@ -55,7 +55,7 @@ namespace ReportGenerator
     }
 
     /// <summary>
-    /// Struktura zawieraj¹ca pojedynczy pomiar
+    /// Struktura zawierająca pojedynczy pomiar
     /// </summary>
     class ItemMeasurement
     {
@@ -70,7 +70,7 @@ namespace ReportGenerator
     }
 
     /// <summary>
-    /// G³ówny modu³ ReportGenerator
+    /// Główny moduł ReportGenerator
     /// </summary>
     public class ReportGeneratorModule : IModule
     {

@@ -90,11 +90,11 @@ namespace ReportGenerator.Views
 
             try
             {
-                #region Pheader Strona g³ówna
+                #region Pheader Strona główna
 
                 FixedPage page = new FixedPage();
 
-                // nag³ówek
+                // nagłówek
                 Grid headerGrid = new Grid();
                 headerGrid.HorizontalAlignment = HorizontalAlignment.Stretch;
                 headerGrid.VerticalAlignment = VerticalAlignment.Top;
@@ -191,23 +191,23 @@ namespace ReportGenerator.Views
                 //Dodawnia kontrolek do Pola drukowania
                 page.Children.Add(headerGrid);
 
-                //rozpocz?cie wykresu liniowego
+                //rozpoczęcie wykresu liniowego
                 page.Children.Add(linearChartGrid);
-                //zako?cznie wykresu liniowego
+                //zakończnie wykresu liniowego
 
-                //rozpocz?cie wykresu dni
+                //rozpoczęcie wykresu dni
                 page.Children.Add(dayChartGrid);
-                //zako?czenie wykresu dni
+                //zakończenie wykresu dni
 
-                //rozpocz?cie wykresu tygodniowego
+                //rozpoczęcie wykresu tygodniowego
                 page.Children.Add(weekChartGrid);
-                //zako?cznie wykresu tygodniowego
+                //zakończnie wykresu tygodniowego
 
 
                 PageContent pageContent = new PageContent();
                 pageContent.Child = page;
 
-                //Dodawnia strony do dokumentu (w tym przypadku jest to 1 wiêc poni¿ej dodawnie stron jest pomini?ty
+                //Dodawnia strony do dokumentu (w tym przypadku jest to 1 więc poniżej dodawnie stron jest pominięty
                 reportDocument.Pages.Add(pageContent);
 
             }
@@ -221,10 +221,10 @@ namespace ReportGenerator.Views
         }
 
         /// <summary>
-        /// Tworzy grid dla danego wykresu, nadaje mu odpowiedni wci?cia.
+        /// Tworzy grid dla danego wykresu, nadaje mu odpowiedni wcięcia.
         /// </summary>
-        /// <param name="leftMargin">Wci?cie lewe</param>
-        /// <param name="topMargin">wci?cie g?orne</param>
+        /// <param name="leftMargin">Wcięcie lewe</param>
+        /// <param name="topMargin">wcięcie górne</param>
         /// <returns>Grid dla wykresu</returns>
         private Grid CreateChartGrid(int leftMargin, int  topMargin)
         {
@@ -239,9 +239,9 @@ namespace ReportGenerator.Views
 
 
         /// <summary>
-        /// Tworzy komonent typu TextBlock z tytu³em wykresu/
+        /// Tworzy komonent typu TextBlock z tytułem wykresu/
         /// </summary>
-        /// <param name="text">Tytu³</param>
+        /// <param name="text">Tytuł</param>
         /// <returns></returns>
         private TextBlock CreateChartTitleTextBlock(string text)
         {
@@ -257,9 +257,9 @@ namespace ReportGenerator.Views
         }
 
         /// <summary>
-        /// Tworzy label, który bêdzie wykorzystywany do wyswietlania tytu³u tabeli.
+        /// Tworzy label, który będzie wykorzystywany do wyswietlania tytułu tabeli.
         /// </summary>
-        /// <param name="content">Zawrtoœæ labelu</param>
+        /// <param name="content">Zawrtość labelu</param>
         /// <param name="leftMargin">WciKcie lewe</param>
         /// <returns></returns>
         private Label CreataTitleTableLabel(string content, int leftMargin)
@@ -284,12 +284,12 @@ namespace ReportGenerator.Views
         }
 
         /// <summary>
-        /// Tworzy jedn¹ komórkê tabeli .
+        /// Tworzy jedną komórkę tabeli .
         /// </summary>
-        /// <param name="content">Zawartoœæ komórki</param>
+        /// <param name="content">Zawartość komórki</param>
         /// <param name="leftMargin">WciKcie lewe</param>
         /// <param name="topMargin">wciecie górne</param>
-        /// <param name="height">Wysokoœæ komórki</param>
+        /// <param name="height">Wysokość komórki</param>
         /// <param name="isParity">czy wiersz jest parzysty</param>
         /// <returns></returns>
         private Label CreateDataTableLabel(string content, int leftMargin, int topMargin, int height, bool isParity)
@@ -312,19 +312,19 @@ namespace ReportGenerator.Views
         }
 
         /// <summary>
-        /// Generuje PDFa ze stronami okreœlonymi w parametrach. Wszelkie b³êdy s¹ sygnalizowane jak i zapisywane w logu.
+        /// Generuje PDFa ze stronami określonymi w parametrach. Wszelkie błędy są sygnalizowane jak i zapisywane w logu.
         /// </summary>
         public void GeneratePdf()
         {
 
             string pdfName = string.Format("{0} {1} {2}", dataContainer.CurentPatient.Imie, dataContainer.CurentPatient.Nazwisko, string.Format("{0:dd.MM.yyyy}", System.DateTime.Now)) + " "+lang_rg.reportPartialName+".pdf";
-            //Dialog zapisu Okna. W tym miejscu u¿ytkownik okreœla miejsce i nazwê pliku.
+            //Dialog zapisu Okna. W tym miejscu użytkownik określa miejsce i nazwę pliku.
             SaveFileDialog sDialog = new SaveFileDialog();
             sDialog.Filter = "Pdf File (*.pdf)|*.pdf|Show All Files (*.*)|*.*";
             sDialog.FileName = pdfName;
             sDialog.Title = lang_rg.saveFile;
 
-            //Sprawdza czy u¿tykownik kliknie³ ok i zapisuje tworzony plik Pdf/
+            //Sprawdza czy użtykownik kliknieł ok i zapisuje tworzony plik Pdf/
             if (sDialog.ShowDialog() == DialogResult.OK)
             {
                 MemoryStream ms = new MemoryStream();
