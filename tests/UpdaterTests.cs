@@ -48,23 +48,23 @@ namespace GlukoChek.Tests
         [Fact]
         public void OnlyANewerServerVersionIsAnUpdate()
         {
-            Assert.Throws<WebException>(() => new FtpConnection().ChangeUpdated());
+            Assert.Throws<WebException>(() => new FtpConnection().CheckUpdated());
             Serve("1,1");
-            Assert.True(new FtpConnection().ChangeUpdated());
+            Assert.True(new FtpConnection().CheckUpdated());
             Serve("1.0");
-            Assert.False(new FtpConnection().ChangeUpdated());
+            Assert.False(new FtpConnection().CheckUpdated());
             Serve("0.9");
-            Assert.False(new FtpConnection().ChangeUpdated());
+            Assert.False(new FtpConnection().CheckUpdated());
             // minor 10 comes after minor 9
             new ConfigConnection().SetVersion("1.9");
             Serve("1.10\n");
-            Assert.True(new FtpConnection().ChangeUpdated());
+            Assert.True(new FtpConnection().CheckUpdated());
 
             // the server account is the one config.conf names
             var config = XDocument.Load("config.conf");
             config.Root.Element("Application").Element("UpdatePassword").Value = "not-the-password";
             config.Save("config.conf");
-            Assert.Throws<WebException>(() => new FtpConnection().ChangeUpdated());
+            Assert.Throws<WebException>(() => new FtpConnection().CheckUpdated());
         }
 
         [Fact]
@@ -90,7 +90,7 @@ namespace GlukoChek.Tests
             Assert.Equal("new program", File.ReadAllText("Gluko.exe"));
             Assert.Equal("new resources", File.ReadAllText(Path.Combine("pl", "Gluko.resources.dll")));
             Assert.Equal("1.1", new ConfigConnection().GetVersion());
-            Assert.False(new FtpConnection().ChangeUpdated());
+            Assert.False(new FtpConnection().CheckUpdated());
         }
 
         [Fact]

@@ -29,21 +29,21 @@ namespace ConfigXmlAccess
         readonly string LOW_INTERVAL = "LowInterval";
         readonly string TOP_INTERVAL = "TopInterval";
 
-        private XDocument _xmlDbFile;
+        private XDocument _xmlConfigFile;
 
         private void OpenConnection()
         {
-            _xmlDbFile = XDocument.Load(FILE_NAME);
+            _xmlConfigFile = XDocument.Load(FILE_NAME);
         }
 
         private void CloseConnection()
         {
-            _xmlDbFile = null;
+            _xmlConfigFile = null;
         }
 
         private XElement element(params string[] path)
         {
-            XElement result = _xmlDbFile.Root;
+            XElement result = _xmlConfigFile.Root;
             foreach (string name in path)
                 result = result.Element(name);
             return result;
@@ -68,7 +68,7 @@ namespace ConfigXmlAccess
             try
             {
                 element(path).Value = value;
-                _xmlDbFile.Save(FILE_NAME);
+                _xmlConfigFile.Save(FILE_NAME);
             }
             finally
             {

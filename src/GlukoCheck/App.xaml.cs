@@ -28,8 +28,8 @@ namespace UpgradeModule
             bool isNewUpdate = false;
             try
             {
-                if (connect.ChangeNetworkAvailable(0))
-                    isNewUpdate = connect.ChangeUpdated();
+                if (connect.CheckNetworkAvailable(0))
+                    isNewUpdate = connect.CheckUpdated();
             }
             catch (FileNotFoundException ex)
             {

@@ -16,16 +16,16 @@ namespace UpgradeModule.Models
         readonly string UPDATE_LOGIN = "UpdateLogin";
         readonly string UPDATE_PASSWORD = "UpdatePassword";
 
-        private XDocument _xmlDbFile;
+        private XDocument _xmlConfigFile;
 
         private void OpenConnection()
         {
-            _xmlDbFile = XDocument.Load(FILE_NAME);
+            _xmlConfigFile = XDocument.Load(FILE_NAME);
         }
 
         private void CloseConnection()
         {
-            _xmlDbFile = null;
+            _xmlConfigFile = null;
         }
 
         public string GetVersion()
@@ -34,7 +34,7 @@ namespace UpgradeModule.Models
             try
             {
                 OpenConnection();
-                version = _xmlDbFile.Root.Element(APPLICATION_TITLE).Element(VERSION_TITLE).Value;
+                version = _xmlConfigFile.Root.Element(APPLICATION_TITLE).Element(VERSION_TITLE).Value;
                 CloseConnection();
             }
             catch (Exception)
@@ -65,7 +65,7 @@ namespace UpgradeModule.Models
             OpenConnection();
             try
             {
-                return _xmlDbFile.Root.Element(APPLICATION_TITLE).Element(name).Value;
+                return _xmlConfigFile.Root.Element(APPLICATION_TITLE).Element(name).Value;
             }
             finally
             {
@@ -77,10 +77,10 @@ namespace UpgradeModule.Models
         {
             OpenConnection();
             bool isComplate = false;
-            _xmlDbFile.Root.Element(APPLICATION_TITLE).Element(VERSION_TITLE).Value = version;
+            _xmlConfigFile.Root.Element(APPLICATION_TITLE).Element(VERSION_TITLE).Value = version;
             try
             {
-                _xmlDbFile.Save(FILE_NAME);
+                _xmlConfigFile.Save(FILE_NAME);
                 isComplate = true;
             }
             catch (Exception)
@@ -95,7 +95,7 @@ namespace UpgradeModule.Models
         {
             OpenConnection();
             bool result = false;
-            var app = _xmlDbFile.Root.Element(APPLICATION_TITLE).Element(FIRST_START);
+            var app = _xmlConfigFile.Root.Element(APPLICATION_TITLE).Element(FIRST_START);
             if(app.Value == "Yes")
             {
                 result =  true;
@@ -103,7 +103,7 @@ namespace UpgradeModule.Models
             }
             try
             {
-                _xmlDbFile.Save(FILE_NAME);
+                _xmlConfigFile.Save(FILE_NAME);
             }
             catch(Exception)
             {
@@ -117,10 +117,10 @@ namespace UpgradeModule.Models
         {
             OpenConnection();
             bool result = false;
-            _xmlDbFile.Root.Element(APPLICATION_TITLE).Element(languageTitle).Element(languageSelectedTitle).Value = language;
+            _xmlConfigFile.Root.Element(APPLICATION_TITLE).Element(languageTitle).Element(languageSelectedTitle).Value = language;
             try
             {
-                _xmlDbFile.Save(FILE_NAME);
+                _xmlConfigFile.Save(FILE_NAME);
                 result = true;
             }
             catch(Exception)
@@ -139,7 +139,7 @@ namespace UpgradeModule.Models
             OpenConnection();
             try
             {
-                return _xmlDbFile.Root.Element(APPLICATION_TITLE).Element(languageTitle).Element(languageSelectedTitle).Value;
+                return _xmlConfigFile.Root.Element(APPLICATION_TITLE).Element(languageTitle).Element(languageSelectedTitle).Value;
             }
             catch(Exception)
             {

@@ -40,7 +40,7 @@ namespace UpgradeModule.Models
             }
         }
 
-        public bool ChangeUpdated()
+        public bool CheckUpdated()
         {
             try
             {
@@ -87,7 +87,7 @@ namespace UpgradeModule.Models
             }
         }
 
-        public bool ChangeNetworkAvailable(long minimumSpeed)
+        public bool CheckNetworkAvailable(long minimumSpeed)
         {
             if(!NetworkInterface.GetIsNetworkAvailable())
             {
