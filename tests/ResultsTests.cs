@@ -70,7 +70,7 @@ namespace GlukoChek.Tests
             PieChartBase[] pies = null;
             Regions.Navigated = n => { if (n == "ResultsPieChartRegion:PieChartView") pies = new PieChartBase[] { new PieChartViewModelLastMonth(), new PieChartViewModelLastThreeMonth() }; };
 
-            Get<IStartedSettingsObservable>().NotifyObservalesSelectedView();
+            Get<IStartedSettingsObservable>().NotifyObservalesStartedSettings();
 
             Assert.True(interval.LastMonth);
             Assert.Equal(DateTime.Today.AddDays(-31), data.FromDate);

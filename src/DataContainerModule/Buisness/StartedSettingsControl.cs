@@ -12,17 +12,17 @@ namespace DataCotainerModule.Buisness
         }
 
 
-        public void AddObservableSelectedView(IStartedSettingsObservaber o)
+        public void AddObservableStartedSettings(IStartedSettingsObservaber o)
         {
             observaber.Add(o);
         }
 
-        public void RemoveObservableSelectedView(IStartedSettingsObservaber o)
+        public void RemoveObservableStartedSettings(IStartedSettingsObservaber o)
         {
             observaber.Remove(o);
         }
 
-        public void NotifyObservalesSelectedView()
+        public void NotifyObservalesStartedSettings()
         {
             for (int i = observaber.Count-1 ; i >= 0; i--)
             {

@@ -6,8 +6,8 @@ namespace DataCotainerModule
     }
     public interface IStartedSettingsObservable
     {
-        void AddObservableSelectedView(IStartedSettingsObservaber o);
-        void RemoveObservableSelectedView(IStartedSettingsObservaber o);
-        void NotifyObservalesSelectedView();
+        void AddObservableStartedSettings(IStartedSettingsObservaber o);
+        void RemoveObservableStartedSettings(IStartedSettingsObservaber o);
+        void NotifyObservalesStartedSettings();
     }
 }

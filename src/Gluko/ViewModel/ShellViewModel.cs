@@ -164,7 +164,7 @@ namespace Glukometr.ViewModel
                     regionManager.RequestNavigate("DownloadDataRegion", new Uri("DownloadView", UriKind.Relative));
                     break;
                 case ViewsDefinition.ChartsView:
-                    startSettingsResultsObservable.NotifyObservalesSelectedView();
+                    startSettingsResultsObservable.NotifyObservalesStartedSettings();
                     break;
                 case ViewsDefinition.SettingsView:
                     regionManager.RequestNavigate("KonfigurationRegion", new Uri("SettingsView", UriKind.Relative));

@@ -260,7 +260,7 @@ namespace MeasurementTables.ViewModels
             dataContainer = ServiceLocator.Current.GetInstance<IDataContainer>();
             accessToObservable = (ITimeIntervalObservable)dataContainer;
             startedSettingsObservable = ServiceLocator.Current.GetInstance<IStartedSettingsObservable>();
-            startedSettingsObservable.AddObservableSelectedView(this);
+            startedSettingsObservable.AddObservableStartedSettings(this);
             UpdateDateIntervalDictionary();
         }
         #endregion

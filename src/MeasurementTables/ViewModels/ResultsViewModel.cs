@@ -19,7 +19,7 @@ namespace MeasurementTables.ViewModels
         {
             regionManager = ServiceLocator.Current.GetInstance<IRegionManager>();
             chartsViewsObservable = ServiceLocator.Current.GetInstance<IChartsViewsObservable>();
-            ServiceLocator.Current.GetInstance<IStartedSettingsObservable>().AddObservableSelectedView(this);
+            ServiceLocator.Current.GetInstance<IStartedSettingsObservable>().AddObservableStartedSettings(this);
         }
 
         public bool LineChart
