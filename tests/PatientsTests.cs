@@ -14,7 +14,7 @@ using Xunit;
 
 namespace GlukoChek.Tests
 {
-    /// <summary>The patients' tabs (part 008 and PatientsListModule): list, new patient, edit, intervals.</summary>
+    /// <summary>The patients' tabs (ItemParient and PatientsListModule): list, new patient, edit, intervals.</summary>
     public class PatientsTests : TestBase
     {
         static ItemPatientViewModel Form(string query)

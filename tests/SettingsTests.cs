@@ -11,7 +11,7 @@ using Xunit;
 
 namespace GlukoChek.Tests
 {
-    /// <summary>The models SettingsViewModel drives (settings tab, part 004).</summary>
+    /// <summary>The models SettingsViewModel drives (settings tab).</summary>
     public class SettingsTests : TestBase
     {
         static readonly DateTime Day = new DateTime(2024, 3, 10, 8, 15, 0);
