@@ -188,15 +188,15 @@ namespace ItemParient.ViewModels
                 MessageBox.Show(LangIP.saveDBError, LangIP.saveErrorTitle, MessageBoxButton.OK, MessageBoxImage.Error);
                 Logger.Write(ex.Message, ex.StackTrace, ex.TargetSite.Name);
             }
-            catch (AuthenticationException ex1)
+            catch (AuthenticationException ex)
             {
                 MessageBox.Show(LangIP.saveErrorAdmin, LangIP.saveErrorTitle, MessageBoxButton.OK, MessageBoxImage.Error);
-                Logger.Write(ex1.Message, ex1.StackTrace, ex1.TargetSite.Name);
+                Logger.Write(ex.Message, ex.StackTrace, ex.TargetSite.Name);
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {   
-                MessageBox.Show(ex2.Message, LangIP.saveErrorTitle, MessageBoxButton.OK, MessageBoxImage.Error);
-                Logger.Write(ex2.Message, ex2.StackTrace, ex2.TargetSite.Name);
+                MessageBox.Show(ex.Message, LangIP.saveErrorTitle, MessageBoxButton.OK, MessageBoxImage.Error);
+                Logger.Write(ex.Message, ex.StackTrace, ex.TargetSite.Name);
             }
         }
         /// <summary>
@@ -207,15 +207,15 @@ namespace ItemParient.ViewModels
             if (source == SourceInduction.NewButton && mode == ContextMode.New)//nowy pacjent z widoku listy
             {
                 regionManager.RequestNavigate("NewPatientRegion", new Uri("NewPatientView", UriKind.Relative));
-                string uri3 = "ItemParientView?id=" + id + "&source=Summary" + "&mode=" + mode.ToString();
-                regionManager.RequestNavigate("NewPatientPartView", new Uri(uri3, UriKind.Relative));
+                string itemPatientUri = "ItemParientView?id=" + id + "&source=Summary" + "&mode=" + mode.ToString();
+                regionManager.RequestNavigate("NewPatientPartView", new Uri(itemPatientUri, UriKind.Relative));
             }
             #region Obsługa z widoku list pacjentów
             if (source == SourceInduction.List && mode == ContextMode.New)//nowy pacjent z widoku listy
             {
                 regionManager.RequestNavigate("NewPatientRegion", new Uri("EditFromListPatientView", UriKind.Relative));
-                string uri3 = "ItemParientView?id=" + id + "&source=Summary" + "&mode=" + mode.ToString();
-                regionManager.RequestNavigate("EditPatientPartView", new Uri(uri3, UriKind.Relative));
+                string itemPatientUri = "ItemParientView?id=" + id + "&source=Summary" + "&mode=" + mode.ToString();
+                regionManager.RequestNavigate("EditPatientPartView", new Uri(itemPatientUri, UriKind.Relative));
             }
             #endregion
             #region Obsługa z widoku szczegółów pacjenta
@@ -223,8 +223,8 @@ namespace ItemParient.ViewModels
             {
                 regionManager.RequestNavigate("EditPatientRegion", new Uri("EditPatientView", UriKind.Relative));
                 regionManager.RequestNavigate("IntervalsPatientEditView", new Uri("IntervalsPatientView", UriKind.Relative));
-                string uri3 = "ItemParientView?id=" + id + "&source=Summary" + "&mode=" + mode.ToString();
-                regionManager.RequestNavigate("DataPatientEditView", new Uri(uri3, UriKind.Relative));
+                string itemPatientUri = "ItemParientView?id=" + id + "&source=Summary" + "&mode=" + mode.ToString();
+                regionManager.RequestNavigate("DataPatientEditView", new Uri(itemPatientUri, UriKind.Relative));
             }
             #endregion
         }
